@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using Exception = System.Exception;
+using Cyretix.DatabaseQuery.Collection;
+
+namespace Cyretix.DatabaseQuery
+{
+    /// <summary>
+    /// Base for a queryable field: holds the operators and predefined queries that subclasses add
+    /// in their constructors.
+    /// </summary>
+    abstract class Field
+    {
+        List<FieldOperator> _operators = new List<FieldOperator>();
+        public virtual List<FieldOperator> Operators
+        {
+            get
+            {
+                return _operators;
+            }
+        }
+
+        abstract public string FieldName
+        {
+            get;
+        }
+
+        List<PredefinedQuery> preDefinedQueries = new List<PredefinedQuery>();
+        public List<PredefinedQuery> PredefinedQueries
+        {
+            get
+            {
+                return preDefinedQueries;
+            }
+        }
+
+        abstract public Tabs TabType
+        {
+            get;
+        }
+
+        public FieldOperator FindOperatorBySymbol(String symbol)
+        {
+            // Find returns null when no operator matches, so callers must handle a missing symbol.
+            FieldOperator field = Operators.Find(fo => fo.Symbol == symbol);
+            return field;
+        }
+
+        public FieldOperator FindOperatorByDescription(String description)
+        {
+            // Matches on the verbose text, which is what custom query parameters store as the
+            // chosen operator.
+            FieldOperator field = Operators.Find(fo => fo.Verbose == description);
+            return field;
+        }
+
+        public PredefinedQuery FindPredefinedQueryByQueryName(String queryName)
+        {
+            PredefinedQuery query = PredefinedQueries.Find(pq => pq.QueryName == queryName);
+            return query;
+        }
+
+        public PredefinedQuery FindPredefinedQueryByRunQuery(RunQueryDelegate runQuery)
+        {
+            // Compares delegates by equality, so a freshly built delegate to the same method on
+            // the same instance still finds the query.
+            PredefinedQuery query = PredefinedQueries.Find(pq => pq.RunQuery == runQuery);
+            return query;
+        }
+
+        protected Field() { }
+    }
+}

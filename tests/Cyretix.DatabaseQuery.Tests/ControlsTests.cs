@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using Cyretix.DVDProfilerControls;
+using Xunit;
+
+// Windows Forms under Mono runs on one thread at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Cyretix.DatabaseQuery.Tests
+{
+    public class ControlsTests
+    {
+        [Fact]
+        public void TriStateTreeChecksTagsAlone_OrWithTheirChildren()
+        {
+            using (var tree = new TreeViewTriState())
+            {
+                tree.Tags = new List<string> { "a", "a/b", "a/b/c", "d" };
+                Assert.Equal("b", tree.Nodes["a"].Nodes["a/b"].Text);
+                Assert.Empty(tree.CheckedTags);
+
+                tree.SetChecked("a", false);
+                Assert.Equal(new[] { "a" }, tree.CheckedTags);
+
+                tree.SetChecked("a", true);
+                Assert.Equal(new[] { "a", "a/b", "a/b/c" }, tree.CheckedTags);
+
+                tree.UncheckedTags = new List<string> { "a/b/c", "d" };
+                Assert.Equal(new[] { "a/b/c", "d" }, tree.UncheckedTags);
+                Assert.Equal(new[] { "a", "a/b" }, tree.CheckedTags);
+            }
+        }
+
+        [Fact]
+        public void GradientTabControlSelectsPagesAndRaisesTheEvent()
+        {
+            using (var tabs = new GradientTabControl())
+            {
+                var first = new GradientTabPage { Text = "First" };
+                var second = new GradientTabPage { Text = "Second" };
+                tabs.TabPages.AddRange(new[] { first, second });
+                Assert.Same(first, tabs.SelectedTab);
+
+                var changes = new List<TabPageChangedEventArgs>();
+                tabs.TabPageSelectionChanged += changes.Add;
+                tabs.SelectedIndex = 1;
+
+                Assert.Same(second, tabs.SelectedTab);
+                Assert.False(first.Visible);
+                var change = Assert.Single(changes);
+                Assert.Equal(GradientTabPageChangeTypes.SelectionChanged, change.ChangeType);
+                Assert.Same(second, change.TabPage);
+            }
+        }
+    }
+}

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Cyretix.Controls;
+using Cyretix.DVDProfilerControls;
 using System.Windows.Forms;
 
 namespace Cyretix.DatabaseQuery

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Collections;
 using System.Runtime.InteropServices;
+using Valsafen.DVDProfilerPlugin;
 
 namespace Cyretix.DatabaseQuery {
     /// <summary>

@@ -12,8 +12,8 @@ namespace Cyretix.DatabaseQuery
         DVD18,
         HDDVD15,
         HDDVD30,
-        BD25,
-        BD50,
+        BluRay25,
+        BluRay50,
         Unknown,
     }
 }

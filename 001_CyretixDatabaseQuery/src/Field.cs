@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Exception = System.Exception;
-using Cyretix.DatabaseQuery.Collection;
 
 namespace Cyretix.DatabaseQuery
 {

@@ -52,6 +52,49 @@ namespace Cyretix.DatabaseQuery {
             return (profile.Overview == null ? "" : profile.Overview);
         }
     }
+    internal class StringField_EasterEggs : StringField {
+
+        public override string FieldName {
+            get { return "Easter Eggs"; }
+        }
+
+        public override Tabs TabType {
+            get { return Tabs.EasterEggs; }
+        }
+
+        public StringField_EasterEggs() {
+            QueryParameter QP1 = new QueryParameter("Find all profiles that contain the following words or phrases:", typeof(Empty), null, typeof(Empty), null, false);
+            QueryParameter QP2 = new QueryParameter("Ignore Case", typeof(System.Windows.Forms.CheckBox), "true", typeof(bool), null, false);
+            QueryParameter QP3 = new QueryParameter("Keyword 1:", typeof(System.Windows.Forms.TextBox), string.Empty, typeof(string), null, true);
+            QueryParameter QP4 = new QueryParameter("Keyword 2:", typeof(System.Windows.Forms.TextBox), string.Empty, typeof(string), null, true);
+            QueryParameter QP5 = new QueryParameter("Keyword 3:", typeof(System.Windows.Forms.TextBox), string.Empty, typeof(string), null, true);
+            QueryParameter QP6 = new QueryParameter("Keyword 4:", typeof(System.Windows.Forms.TextBox), string.Empty, typeof(string), null, true);
+            QueryParameter QP7 = new QueryParameter("Keyword 5:", typeof(System.Windows.Forms.TextBox), string.Empty, typeof(string), null, true);
+            System.Collections.Generic.List<QueryParameter> queryParamsAdvancedEasterEggs = new System.Collections.Generic.List<QueryParameter>();
+            QP3.CanBeEmpty = QP4.CanBeEmpty = QP5.CanBeEmpty = QP6.CanBeEmpty = QP7.CanBeEmpty = true;
+            queryParamsAdvancedEasterEggs.Add(QP1);
+            queryParamsAdvancedEasterEggs.Add(QP2);
+            queryParamsAdvancedEasterEggs.Add(QP3);
+            queryParamsAdvancedEasterEggs.Add(QP4);
+            queryParamsAdvancedEasterEggs.Add(QP5);
+            queryParamsAdvancedEasterEggs.Add(QP6);
+            queryParamsAdvancedEasterEggs.Add(QP7);
+            PredefinedQueries.Add(new PredefinedQuery(FieldName, "Multiple keyword search", "Find all profiles with easter eggs containing up to 5 different keywords", queryParamsAdvancedEasterEggs, MultiKeywords));
+
+            QueryParameter QP8 = new QueryParameter("Find all profiles where: <fieldName>", typeof(FieldOperator), "Regex", typeof(FieldOperator), null, false);
+            QueryParameter QP9 = new QueryParameter(string.Empty, typeof(System.Windows.Forms.TextBox), @"^\s*$", typeof(string), null, false);
+            QueryParameter QP10 = new QueryParameter("Ignore Case", typeof(System.Windows.Forms.CheckBox), "true", typeof(bool), null, false);
+            System.Collections.Generic.List<QueryParameter> queryParamsMissingEasterEggs = new System.Collections.Generic.List<QueryParameter>();
+            queryParamsMissingEasterEggs.Add(QP8);
+            queryParamsMissingEasterEggs.Add(QP9);
+            queryParamsMissingEasterEggs.Add(QP10);
+            PredefinedQueries.Add(new PredefinedQuery(FieldName, "Missing easter eggs", "Find all profiles without easter eggs.", queryParamsMissingEasterEggs, CustomQuery));
+        }
+
+        protected override string GetValue(Profile profile) {
+            return (profile.EasterEggs == null ? "" : profile.EasterEggs);
+        }
+    }
     internal class StringField_FeaturesOther : StringField {
 
         public override string FieldName {

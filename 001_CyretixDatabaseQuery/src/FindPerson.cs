@@ -9,7 +9,7 @@ using Cyretix.DVDProfilerControls;
 namespace Cyretix.DatabaseQuery
 {
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    public class FindPerson : Cyretix.DVDProfilerControls.DVDProfilerForm
+    public class FindPerson : DVDProfilerForm
     {
         /// <summary>
         /// Shared with the caller; the search reads its Cast and Crew dictionaries.

@@ -4,18 +4,6 @@ using System.Collections.Generic;
 namespace Cyretix.DatabaseQuery
 {
     /// <summary>
-    /// Index-based access to a fixed list of values; an index from a profile's value list selects
-    /// one entry, and Values supplies the choices for the value combo box.
-    /// </summary>
-    interface IDataCollection
-    {
-        string GetValue(int index);
-        bool ValueMissing(int index);
-        int Count { get; }
-        string Values { get; }
-    }
-
-    /// <summary>
     /// Base for fields holding several values per profile. Queries treat the formatted field as a
     /// comma-and-space separated list, so matching depends on that separator.
     /// </summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Valsafen.DVDProfilerPlugin;
 
 namespace Cyretix.DatabaseQuery
 {
@@ -67,7 +68,7 @@ namespace Cyretix.DatabaseQuery
                 // return. A Return clears the status even when the loan before it was not counted.
                 foreach (DiscEvent discEvent in profile.DiscEvents)
                 {
-                    if (discEvent.EventType == DiscEvent.DiscEventType.Disc)
+                    if (discEvent.EventType == (int)DiscEventType.Borrowed)
                     {
                         if (loanedTo == "All" || loanedTo == (discEvent.FirstName + " " + discEvent.LastName).Trim())
                         {
@@ -79,7 +80,7 @@ namespace Cyretix.DatabaseQuery
 
                     }
 
-                    if (discEvent.EventType == DiscEvent.DiscEventType.Return)
+                    if (discEvent.EventType == (int)DiscEventType.Returned)
                     {
                         loanedOut = false;
                         nameLoanedTo = String.Empty;

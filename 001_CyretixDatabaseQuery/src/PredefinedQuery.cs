@@ -6,15 +6,6 @@ using Valsafen.DVDProfilerPlugin;
 namespace Cyretix.DatabaseQuery
 {
 	/// <summary>
-	/// Delegate called to run a PredefinedQuery.
-	/// </summary>
-	delegate QueryResults RunQueryDelegate(ref Profiles profiles, PredefinedQuery query);
-	/// <summary>
-	/// Delegate called to run a PredefinedQuery with a progress bar.
-	/// </summary>
-	delegate QueryResults RunQueryProgressDelegate(ref Profiles profiles, PredefinedQuery query, ProgressDelegate progress);
-
-	/// <summary>
 	/// A named query for one field: its input parameters and the delegate that runs it over the
 	/// profiles.
 	/// </summary>

@@ -16,7 +16,6 @@ using System.Text.RegularExpressions;
 using System.IO;
 using Cyretix.DatabaseQuery.Properties;
 using Valsafen.DVDProfilerPlugin;
-using DVDProfilerData;
 
 namespace Cyretix.DatabaseQuery
 {
@@ -1444,7 +1443,7 @@ namespace Cyretix.DatabaseQuery
                 {
                     // With one rating system it is selected directly, with no "All" entry. With
                     // several, "All Rating Systems" is offered first.
-                    List<string> ratingSystems = LocalityData.GetRatingSystems(_curLocality);
+                    List<string> ratingSystems = DVDProfilerData.LocalityData.GetRatingSystems(_curLocality);
                     if (ratingSystems.Count == 1)
                     {
                         cboRatingSystem.Items.Clear();
@@ -1486,7 +1485,7 @@ namespace Cyretix.DatabaseQuery
                 {
                     // _curLocality is set by the locality handler, so the rating lookup relies on
                     // the locality box having been chosen first.
-                    List<string> ratings = LocalityData.GetRatings(_curLocality, _curRatingSystem);
+                    List<string> ratings = DVDProfilerData.LocalityData.GetRatings(_curLocality, _curRatingSystem);
                     cboRatings.Items.Clear();
                     cboRatings.Items.Add("All Ratings");
                     foreach (string rating in ratings)

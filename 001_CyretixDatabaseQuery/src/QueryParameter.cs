@@ -75,5 +75,15 @@ namespace Cyretix.DatabaseQuery
             _fieldValues = fieldValues;
             _lineBreak = linkBreak;
         }
+
+        public QueryParameter(string prompt, Type inputType, string defaultValue, Type valueType, List<string> fieldValues)
+            : this(prompt, inputType, defaultValue, valueType, fieldValues, false)
+        {
+        }
+
+        public QueryParameter(string prompt, Type inputType, string defaultValue, Type valueType)
+            : this(prompt, inputType, defaultValue, valueType, null)
+        {
+        }
     }
 }

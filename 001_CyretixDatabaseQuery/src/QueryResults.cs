@@ -176,5 +176,25 @@ namespace Cyretix.DatabaseQuery
             this._linkAlternatePredefinedQuery = linkAlternatePredefinedQuery;
             this._linkVisibleColumnIndex = linkVisibleColumnIndex;
         }
+
+        public QueryResults(bool hasProfiles, List<string> fieldNames, PredefinedQuery linkPredefinedQuery, PredefinedQuery linkAlternatePredefinedQuery)
+            : this(hasProfiles, fieldNames, linkPredefinedQuery, linkAlternatePredefinedQuery, 0)
+        {
+        }
+
+        public QueryResults(bool hasProfiles, List<string> fieldNames, PredefinedQuery linkPredefinedQuery)
+            : this(hasProfiles, fieldNames, linkPredefinedQuery, null)
+        {
+        }
+
+        public QueryResults(bool hasProfiles, List<string> fieldNames)
+            : this(hasProfiles, fieldNames, null)
+        {
+        }
+
+        public QueryResults(bool hasProfiles)
+            : this(hasProfiles, null)
+        {
+        }
     }
 }

@@ -714,7 +714,8 @@ namespace Cyretix.DVDProfilerControls
 		private void CalculateTabSizes()
 		{
 			// Sizing stops if the first page has no text, so tabs keep their earlier sizes.
-			// Untitled later pages are skipped and keep their old TabRect.
+			// Untitled later pages are skipped and keep their old TabRect; OnPaint skips a tab not
+			// sized yet.
 			if (TabPages.Count == 0 || TabPages[0].Text.Equals(string.Empty))
 				return;
 
@@ -1154,8 +1155,8 @@ namespace Cyretix.DVDProfilerControls
 
 			for (int i = firstTab; i < TabPages.Count; i++)
 			{
-				//Don't draw a tab that shouldn't be shown
-				if (TabPages[i].CanDraw)
+				//Don't draw a tab that shouldn't be shown, nor one not sized yet (an untitled page)
+				if (TabPages[i].CanDraw && TabPages[i].TabRect.Width > 0 && TabPages[i].TabRect.Height > 0)
 				{
 					//Draw our tab
 					if (TabPages[i].Equals(curTab))

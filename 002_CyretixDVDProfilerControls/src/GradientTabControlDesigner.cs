@@ -36,7 +36,7 @@ namespace Cyretix.DVDProfilerControls
             this.changeService = (IComponentChangeService)this.GetService(typeof(IComponentChangeService));
 
             // This handler runs for every component removed from the host, not just this control.
-            // OnRemoving therefore checks the component's type before acting.
+            // OnRemoving therefore acts only on this control and its own pages.
             this.changeService.ComponentRemoving += new ComponentEventHandler(this.OnRemoving);
 
             // The verbs show in the designer's context menu and smart panel. Each one runs inside
@@ -140,8 +140,8 @@ namespace Cyretix.DVDProfilerControls
                 }
             }
 
-            // if this is the GradientTabControl then all GradientTabPages must go too
-            if (e.Component is GradientTabControl)
+            // if this is our own GradientTabControl then all its GradientTabPages must go too
+            if (e.Component == this.Control)
             {
                 // Walks from the last index down to 0 because each pass removes the page at i;
                 // counting upward would skip the page that slides into the freed slot. With 3

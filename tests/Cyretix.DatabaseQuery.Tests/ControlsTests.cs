@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
 using Cyretix.DVDProfilerControls;
 using Xunit;
 
@@ -49,6 +51,24 @@ namespace Cyretix.DatabaseQuery.Tests
                 var change = Assert.Single(changes);
                 Assert.Equal(GradientTabPageChangeTypes.SelectionChanged, change.ChangeType);
                 Assert.Same(second, change.TabPage);
+            }
+        }
+
+        [Fact]
+        public void GradientTabControlPaintsASelectedPageWithNoCaptionYet()
+        {
+            using (var tabs = new GradientTabControl { Alignment = TabAlignment.Top, Size = new Size(300, 200) })
+            using (var bitmap = new Bitmap(300, 200))
+            {
+                // The designer code of the dialogs selects and adds the pages before captioning them.
+                var page = new GradientTabPage();
+                tabs.SelectedTab = page;
+                tabs.TabPages.AddRange(new[] { page });
+                tabs.DrawToBitmap(bitmap, new Rectangle(0, 0, 300, 200));
+
+                page.Text = "First";
+                Assert.True(page.Top > 10, "the page sits below its sized tab");
+                tabs.DrawToBitmap(bitmap, new Rectangle(0, 0, 300, 200));
             }
         }
     }

@@ -60,7 +60,7 @@ namespace Cyretix.DatabaseQuery
 			QueryParameter param2 = new QueryParameter(
 				String.Empty,
 				typeof(System.Windows.Forms.ComboBox),
-				"UPC",
+				"DVD-5",
 				typeof(string),
 				new List<string> { "Unknown", "DVD-5", "DVD-9", "DVD-10", "DVD-14", "DVD-18", "HD DVD 15", "HD DVD 30", "Blu-ray 25", "Blu-ray 50" },
 				false

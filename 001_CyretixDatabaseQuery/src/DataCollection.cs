@@ -603,6 +603,18 @@ namespace Cyretix.DatabaseQuery
     }
 
     /// <summary>
+    /// Returns a list of Media Companies
+    /// </summary>
+    [ComVisible(false)]
+    public class MediaCompanies : Studios
+    {
+        public override List<string> InternalValues
+        {
+            get { return Profiles.AllMediaCompanies; }
+        }
+    }
+
+    /// <summary>
     /// Returns a list of Regions
     /// </summary>
     [ComVisible(false)]

@@ -35,12 +35,12 @@ namespace Cyretix.DatabaseQuery
 
 			//set up resulting record set headings
 			List<string> fields = new List<string>();
+			fields.Add(this.FieldName);
 			// Currency fields get an extra Price column that AddRecord fills in.
 			if(this.FieldName.Contains("Currency"))
 			{
 				fields.Add("Price");
 			}
-			fields.Add(this.FieldName);
 			QueryResults results = new QueryResults(true, fields, null, null);
 
 			//get all the data first so we can sort and order the results

@@ -250,7 +250,9 @@ namespace Cyretix.DatabaseQuery
             fieldheaders.Add("Count");
             fieldheaders.Add("Percentage");
 
-            QueryResults queryResults = new QueryResults(false, fieldheaders, FindPredefinedQueryByRunQuery(new RunQueryDelegate(CustomQuery)), FindPredefinedQueryByRunQuery(new RunQueryDelegate(MissingData)), 0);
+            // Studios and media companies register StudioSearch as their custom query.
+            PredefinedQuery customQuery = FindPredefinedQueryByRunQuery(new RunQueryDelegate(CustomQuery)) ?? FindPredefinedQueryByRunQuery(new RunQueryDelegate(StudioSearch));
+            QueryResults queryResults = new QueryResults(false, fieldheaders, customQuery, FindPredefinedQueryByRunQuery(new RunQueryDelegate(MissingData)), 0);
             int missingCount = 0, profileCount = 0;
             // One slot per entry in the data collection; a profile value outside that range throws
             // and is caught below.

@@ -22,7 +22,7 @@ namespace Cyretix.DatabaseQuery
 
         public override IDataCollection DataCollection
         {
-            get { return new Studios(); }
+            get { return new MediaCompanies(); }
         }
 
         public ListField_MediaCompanies()
@@ -83,7 +83,7 @@ namespace Cyretix.DatabaseQuery
         }
 
         /// <summary>
-        /// Returns positions in Profiles.AllStudios, one per filled slot, so a profile with two
+        /// Returns positions in Profiles.AllMediaCompanies, one per filled slot, so a profile with two
         /// companies yields two entries and an empty profile yields an empty list.
         /// </summary>
         protected override List<int> GetValues(Profile profile)
@@ -91,13 +91,13 @@ namespace Cyretix.DatabaseQuery
             List<int> values = new List<int>();
 
             if (!string.IsNullOrEmpty(profile.MediaCompany1))
-                values.Add(Profiles.AllStudios.IndexOf(profile.MediaCompany1));
+                values.Add(Profiles.AllMediaCompanies.IndexOf(profile.MediaCompany1));
 
             if (!string.IsNullOrEmpty(profile.MediaCompany2))
-                values.Add(Profiles.AllStudios.IndexOf(profile.MediaCompany2));
+                values.Add(Profiles.AllMediaCompanies.IndexOf(profile.MediaCompany2));
 
             if (!string.IsNullOrEmpty(profile.MediaCompany3))
-                values.Add(Profiles.AllStudios.IndexOf(profile.MediaCompany3));
+                values.Add(Profiles.AllMediaCompanies.IndexOf(profile.MediaCompany3));
 
             return values;
         }
@@ -152,9 +152,8 @@ namespace Cyretix.DatabaseQuery
                 bool subMatch2 = false;
                 bool subMatch3 = false;
 
-                // An empty slot never matches, even when its operator is "Ignore"; so "Ignore" on
-                // an empty slot makes an And-chain fail.
-                if (!string.IsNullOrEmpty(profile.MediaCompany1))
+                // An empty slot never matches, unless its operator is "Ignore", which always does.
+                if (comboOperator1 == "Ignore" || !string.IsNullOrEmpty(profile.MediaCompany1))
                 {
                     if (comboOperator1 == "Equals")
                     {
@@ -184,7 +183,7 @@ namespace Cyretix.DatabaseQuery
                     }
                 }
 
-                if (!string.IsNullOrEmpty(profile.MediaCompany2))
+                if (comboOperator2 == "Ignore" || !string.IsNullOrEmpty(profile.MediaCompany2))
                 {
                     if (comboOperator2 == "Equals")
                     {
@@ -213,7 +212,7 @@ namespace Cyretix.DatabaseQuery
                     }
                 }
 
-                if (!string.IsNullOrEmpty(profile.MediaCompany3))
+                if (comboOperator3 == "Ignore" || !string.IsNullOrEmpty(profile.MediaCompany3))
                 {
                     if (comboOperator3 == "Equals")
                     {

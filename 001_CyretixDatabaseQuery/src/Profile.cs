@@ -283,6 +283,13 @@ namespace Cyretix.DatabaseQuery
                 MediaCompany1 = dvd.GetMediaCompany(1);
                 MediaCompany2 = dvd.GetMediaCompany(2);
                 MediaCompany3 = dvd.GetMediaCompany(3);
+                foreach (string mediaCompany in new string[] { MediaCompany1, MediaCompany2, MediaCompany3 })
+                {
+                    if (!String.IsNullOrEmpty(mediaCompany) && !Profiles.AllMediaCompanies.Contains(mediaCompany))
+                    {
+                        Profiles.AllMediaCompanies.Add(mediaCompany);
+                    }
+                }
                 Genre1 = String.Empty;
                 Genre2 = String.Empty;
                 Genre3 = String.Empty;

@@ -36,6 +36,7 @@ namespace Cyretix.DatabaseQuery
         private List<string> _allPurchasePlaces = new List<string>();
         private static List<string> _allAspectRatios = new List<string>();
         private static List<string> _allMediaTypes = new List<string>();
+        private static List<string> _allMediaCompanies = new List<string>();
         private List<int> _allCurrencies = new List<int>();
         private SortedDictionary<string, Person> _cast = new SortedDictionary<string, Person>();
         private SortedDictionary<string, Person> _crew = new SortedDictionary<string, Person>();
@@ -91,6 +92,12 @@ namespace Cyretix.DatabaseQuery
         {
             get { return _allMediaTypes; }
             set { _allMediaTypes = value; }
+        }
+
+        public static List<string> AllMediaCompanies
+        {
+            get { return _allMediaCompanies; }
+            set { _allMediaCompanies = value; }
         }
 
         public CheckState FilterOwned
@@ -754,6 +761,7 @@ namespace Cyretix.DatabaseQuery
             List<string> studios = new List<string>();
             List<string> aspectRatios = new List<string>();
             List<string> mediaTypes = new List<string>();
+            AllMediaCompanies = new List<string>();
             Currencies currencies = new Currencies();
             // One counter per currency index; SRPCurrency is used directly as the index, so it
             // must lie within currencies.Count.

@@ -311,7 +311,7 @@ namespace Cyretix.DatabaseQuery
 						bool sideBData = false;
 
 						//Check to see if there's no data on either side a or side b
-						if (this.FieldName == "Disc Description")
+						if (this.FieldName == "Disc Descriptions")
 						{
 							if (!string.IsNullOrEmpty(profile.DiscIDSideB[i]) || !string.IsNullOrEmpty(profile.LabelSideB[i]) || profile.DualLayeredSideB[i] == true)
 								sideBData = true;

@@ -526,7 +526,7 @@ namespace Cyretix.DatabaseQuery
         public DataTable GetValuesFromSite()
         {
             // The URI from which to read the accepted birth year data
-            Uri uri = new Uri("http://www.valsafen.com/Forums.aspx?task=viewtopic&topicID=250804");
+            Uri uri = new Uri(Settings.Default.AcceptedBirthyearsUrl);
 
             // Same schema and key as the other sources; duplicate name and year pairs found on the
             // page are skipped below through the ConstraintException this key raises.

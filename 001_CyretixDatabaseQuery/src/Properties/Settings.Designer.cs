@@ -38,6 +38,18 @@ namespace Cyretix.DatabaseQuery.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://www.valsafen.com/Forums.aspx?task=viewtopic&topicID=250804")]
+        public string AcceptedBirthyearsUrl {
+            get {
+                return ((string)(this["AcceptedBirthyearsUrl"]));
+            }
+            set {
+                this["AcceptedBirthyearsUrl"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public System.Collections.Specialized.StringCollection Articles {
             get {
                 return ((System.Collections.Specialized.StringCollection)(this["Articles"]));

@@ -112,7 +112,7 @@ namespace Cyretix.DVDProfilerControls
 			// The control is still 0 by 0 here; OnResize reallocates the buffer once a real size
 			// is known.
 			GraphicManager.MaximumBuffer = new Size(Width + 1, Height + 1);
-			ManagedBackBuffer = GraphicManager.Allocate(CreateGraphics(), Bounds);
+			ManagedBackBuffer = GraphicManager.Allocate(Graphics.FromHwnd(IntPtr.Zero), new Rectangle(0, 0, 1, 1));
 
 			Alignment = TabAlignment.Left;
 
@@ -1288,20 +1288,20 @@ namespace Cyretix.DVDProfilerControls
 			{
 				if (Height == 0)
 				{
-					ManagedBackBuffer = GraphicManager.Allocate(CreateGraphics(), new Rectangle(0, 0, 1, 1));
+					ManagedBackBuffer = GraphicManager.Allocate(Graphics.FromHwnd(IntPtr.Zero), new Rectangle(0, 0, 1, 1));
 				}
 				else
 				{
-					ManagedBackBuffer = GraphicManager.Allocate(CreateGraphics(), new Rectangle(0, 0, 1, Height));
+					ManagedBackBuffer = GraphicManager.Allocate(Graphics.FromHwnd(IntPtr.Zero), new Rectangle(0, 0, 1, Height));
 				}
 			}
 			else if (Height == 0)
 			{
-				ManagedBackBuffer = GraphicManager.Allocate(CreateGraphics(), new Rectangle(0, 0, Width, 1));
+				ManagedBackBuffer = GraphicManager.Allocate(Graphics.FromHwnd(IntPtr.Zero), new Rectangle(0, 0, Width, 1));
 			}
 			else
 			{
-				ManagedBackBuffer = GraphicManager.Allocate(CreateGraphics(), new Rectangle(0, 0, Width, Height));
+				ManagedBackBuffer = GraphicManager.Allocate(Graphics.FromHwnd(IntPtr.Zero), new Rectangle(0, 0, Width, Height));
 			}
 
 

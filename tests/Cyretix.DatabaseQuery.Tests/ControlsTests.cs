@@ -71,5 +71,16 @@ namespace Cyretix.DatabaseQuery.Tests
                 tabs.DrawToBitmap(bitmap, new Rectangle(0, 0, 300, 200));
             }
         }
+
+        [Fact]
+        public void GradientTabControlMakesNoWindowBeforeItHasAParent()
+        {
+            // Under Mono a control whose window is made before it is parented never shows once it
+            // has been hidden, as the query window's tabs are until the collection is loaded.
+            using (var tabs = new GradientTabControl { Size = new Size(300, 200) })
+            {
+                Assert.False(tabs.IsHandleCreated);
+            }
+        }
     }
 }

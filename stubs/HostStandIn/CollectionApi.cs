@@ -162,7 +162,7 @@ namespace HostStandIn
         /// <summary>The sample Localities.xod shipped beside the host.</summary>
         public static string ShippedLocalitiesFile
         {
-            get { return Path.Combine(Path.GetDirectoryName(typeof(CollectionApi).Assembly.Location), "Localities.xod"); }
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Localities.xod"); }
         }
 
         /// <summary>Where the host's install puts Localities.xod (and the plug-in looks for it).</summary>

@@ -17,11 +17,11 @@ namespace Cyretix.DatabaseQuery
 
             // The setting holds entries as "Name~Year" strings, as written by
             // SaveAcceptableBirthyears; a null collection means nothing has been saved yet, so the
-            // built-in defaults are used instead.
+            // built-in defaults are used instead, unless site data is asked for.
             StringCollection rows = Settings.Default.AcceptedBirthyears;
             // Asking for defaults wins over asking for site data, so passing true for both returns
             // only the built-in list and no download is made.
-            if (rows == null || getDefaultData)
+            if (getDefaultData || (rows == null && !getValsafenData))
             {
                 table = GetDefaultValues();
             }

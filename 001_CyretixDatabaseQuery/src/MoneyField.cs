@@ -245,17 +245,16 @@ namespace Cyretix.DatabaseQuery
                         if (this.FieldName == "Purchase Price")
                         {
                             value = profile.PurchasePriceValue;
-                            results.CultureIndex.Add(profile.PurchasePriceCurrency);
                         }
                         else
                         {
                             value = profile.SRPValue;
-                            results.CultureIndex.Add(profile.SRPCurrency);
                         }
 
                         // Only a positive price counts as having price data.
                         if (value > 0)
                         {
+                            results.CultureIndex.Add(this.GetCurrency(profile));
                             List<string> queryResultsRecord = new List<string>();
                             if (this.FieldName == "Purchase Price")
                             {

@@ -616,7 +616,7 @@ namespace Cyretix.DatabaseQuery
                                                           false, creditType, creditSubtype, crewCombined));
 
                     // Crew matching works as for cast, except that a repeat entry appends credit
-                    // type, credit subtype and the credited name.
+                    // type, credit subtype, the credited name and the divider.
                     if (crew.ContainsKey(personNameAndBirthYear))
                     {
                         Person person = crew[personNameAndBirthYear];
@@ -634,6 +634,7 @@ namespace Cyretix.DatabaseQuery
                             profile.CreditSubtype.Add(creditSubtype);
 
                             profile.CreditedAs.Add(creditedAs);
+                            profile.Divider.Add(crewCombined);
                         }
                     }
                     else

@@ -156,9 +156,8 @@ namespace Cyretix.DatabaseQuery
 
 				if (!profiles.SkipProfile(profile))
 				{
-					// Profiles are skipped when the front cover path is empty, even when the back
-					// cover is the side being searched.
-					if (!string.IsNullOrEmpty(profile.FrontCover))
+					// Profiles are skipped when the searched side has no cover path.
+					if (!string.IsNullOrEmpty(side == "Front Cover" ? profile.FrontCover : profile.BackCover))
 					{
 						System.Drawing.Image image = null;
 						System.IO.FileInfo file = null;

@@ -34,11 +34,31 @@ namespace Cyretix.DatabaseQuery.Tests
             return Start(file);
         }
 
-        /// <summary>The profiles, with or without cast and crew, as the query window loads them.</summary>
+        /// <summary>
+        /// The profiles, with or without cast and crew, as the query window loads them: its filter
+        /// then comes from the settings (QueryWindow.SetupProfileFilters), which by default shows
+        /// every profile; without it every profile would be filtered out.
+        /// </summary>
         public static Profiles Load(CollectionApi api, bool castCrew = true)
         {
             var worker = new BackgroundWorker { WorkerReportsProgress = true };
-            return Profiles.GetProfiles(api, castCrew ? -1 : 32764, worker, new DoWorkEventArgs(null));
+            Profiles profiles = Profiles.GetProfiles(api, castCrew ? -1 : 32764, worker, new DoWorkEventArgs(null));
+            Settings settings = Settings.Default;
+            profiles.FilterOwned = settings.FilterOwned;
+            profiles.FilterOrdered = settings.FilterOrdered;
+            profiles.FilterWishlist = settings.FilterWishlist;
+            profiles.FilterCustom = settings.FilterCustom;
+            profiles.FilterDVD = settings.FilterDVD;
+            profiles.FilterHDDVD = settings.FilterHDDVD;
+            profiles.FilterHDDVDCombo = settings.FilterHDDVDCombo;
+            profiles.FilterBluRay = settings.FilterBluRay;
+            profiles.FilterBluRayCombo = settings.FilterBluRayCombo;
+            profiles.FilterMediaTypeCustom = settings.FilterMediaTypeCustom;
+            profiles.FilterProfilesStandard = settings.FilterProfilesStandard;
+            profiles.FilterProfilesBoxsets = settings.FilterProfilesBoxsets;
+            profiles.FilterProfilesChildren = settings.FilterProfilesChildren;
+            profiles.FilterCollectionNumbers = settings.FilterCollectionNumbers;
+            return profiles;
         }
 
         private static string NewFolder()

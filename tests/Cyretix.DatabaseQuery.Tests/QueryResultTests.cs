@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Forms;
 using Xunit;
 
 namespace Cyretix.DatabaseQuery.Tests
@@ -108,14 +107,7 @@ namespace Cyretix.DatabaseQuery.Tests
         /// <summary>The profiles as loaded, with the query window's first filters: every profile shown.</summary>
         private static Profiles Load(string profiles)
         {
-            Profiles loaded = TestCollection.Load(TestCollection.Of(profiles), false);
-            loaded.FilterOwned = loaded.FilterOrdered = CheckState.Checked;
-            loaded.FilterWishlist = loaded.FilterCustom = CheckState.Checked;
-            loaded.FilterDVD = loaded.FilterHDDVD = loaded.FilterHDDVDCombo = CheckState.Checked;
-            loaded.FilterBluRay = loaded.FilterBluRayCombo = loaded.FilterMediaTypeCustom = CheckState.Checked;
-            loaded.FilterProfilesStandard = loaded.FilterProfilesBoxsets = CheckState.Indeterminate;
-            loaded.FilterProfilesChildren = loaded.FilterCollectionNumbers = CheckState.Indeterminate;
-            return loaded;
+            return TestCollection.Load(TestCollection.Of(profiles), false);
         }
 
         /// <summary>The query, from fields made after the load, so its choice lists are the collection's.</summary>

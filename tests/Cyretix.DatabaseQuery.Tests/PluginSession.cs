@@ -106,7 +106,7 @@ namespace Cyretix.DatabaseQuery.Tests
                 f => f.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick());
         }
 
-        private static Func<bool> WhenShown<T>(Func<T, bool> match, Action<T> action) where T : Form
+        public static Func<bool> WhenShown<T>(Func<T, bool> match, Action<T> action) where T : Form
         {
             bool called = false;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };

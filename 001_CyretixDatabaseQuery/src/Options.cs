@@ -352,7 +352,9 @@ namespace Cyretix.DatabaseQuery
                 // The grid's placeholder row for new entries cannot be removed, so it is skipped.
                 if (!row.IsNewRow)
                 {
-                    dgAcceptedBirthyears.Rows.Remove(row);
+                    // Deleted from the bound table, which the grid follows: under Mono, removing
+                    // only the grid's row left the table as it was, and OK saved the row again.
+                    ((System.Data.DataRowView)row.DataBoundItem).Delete();
                 }
             }
         }

@@ -1128,9 +1128,15 @@ namespace Cyretix.DatabaseQuery
             {
                 if (refreshData.ShowDialog() == DialogResult.OK)
                 {
-                    QueryControl queryControl = GetCurrentQueryControl();
-                    if (queryControl != null)
-                        queryControl.RunQuery(false, false);
+                    // As after the Filter: the Summary counts again, a query tab runs again.
+                    if (SummaryTabSelected())
+                        ComputeSummaryData();
+                    else
+                    {
+                        QueryControl queryControl = GetCurrentQueryControl();
+                        if (queryControl != null)
+                            queryControl.RunQuery(false, false);
+                    }
                 }
             }
         }
@@ -1146,6 +1152,10 @@ namespace Cyretix.DatabaseQuery
             {
                 if (options.ShowDialog() == DialogResult.OK)
                 {
+                    // The Summary shows settings too (Hide money, Treat wishlist as owned, Use
+                    // original title), so it is counted again when it is the page shown.
+                    if (SummaryTabSelected() && _profilesLoaded)
+                        ComputeSummaryData();
                     QueryControl queryControl = GetCurrentQueryControl();
                     if (queryControl != null)
                     {

@@ -262,8 +262,9 @@ namespace Cyretix.DVDProfilerControls {
 
         /// <summary>
         /// Each full tag path becomes the node key, and the text after the last '/' becomes the
-        /// label. A parent must come earlier in the list than its children, or the child is dropped
-        /// without any error.
+        /// label. A parent must come earlier in the list than its children. A name with a '/' whose
+        /// parent is not in the tree, such as the genre "Suspense/Thriller", is a root node labelled
+        /// with the whole name.
         /// </summary>
         private void LoadTags(List<string> allTags)
         {
@@ -285,6 +286,10 @@ namespace Cyretix.DVDProfilerControls {
                         if ((parentNodes != null) && (parentNodes.Length > 0))
                         {
                             parentNodes[0].Nodes.Add(tag, tagName);
+                        }
+                        else
+                        {
+                            Nodes.Add(tag, tag);
                         }
                     }
                 }

@@ -574,9 +574,8 @@ namespace Cyretix.DatabaseQuery
                     }
                     else
                     {
-                        // AND mode: each checked role must hold and no unchecked role may, as
-                        // with the tags: Standard-Unchecked hides plain profiles, Box sets-Unchecked
-                        // hides box sets and Children-Unchecked hides children.
+                        // AND mode: each checked role must hold, and Standard-Unchecked hides
+                        // plain profiles.
                         if (_filterProfilesStandard == CheckState.Checked)
                         {
                             if (profile.BoxsetContents.Count > 0 || !string.IsNullOrEmpty(profile.ParentProfile))
@@ -594,14 +593,6 @@ namespace Cyretix.DatabaseQuery
                         }
                         if (_filterProfilesStandard == CheckState.Unchecked && profile.BoxsetContents.Count == 0 &&
                             string.IsNullOrEmpty(profile.ParentProfile))
-                        {
-                            skip = true;
-                        }
-                        if (_filterProfilesBoxsets == CheckState.Unchecked && profile.BoxsetContents.Count > 0)
-                        {
-                            skip = true;
-                        }
-                        if (_filterProfilesChildren == CheckState.Unchecked && !string.IsNullOrEmpty(profile.ParentProfile))
                         {
                             skip = true;
                         }

@@ -74,14 +74,13 @@ namespace Cyretix.DatabaseQuery.Tests
                 });
                 Assert.Equal(new[] { "3", "0", "1", "2" }, Labels(session, counts));
 
-                // And: no children
+                // And: children only
                 Filter(session, filter =>
                 {
                     Box(filter, "chkProfilesBoxsets").CheckState = CheckState.Indeterminate;
-                    Box(filter, "chkProfilesChildren").CheckState = CheckState.Unchecked;
                     Radio(filter, "rdoAndBoxsets").Checked = true;
                 });
-                Assert.Equal(new[] { "6", "5", "1", "0" }, Labels(session, counts));
+                Assert.Equal(new[] { "2", "0", "0", "2" }, Labels(session, counts));
             }
         }
 

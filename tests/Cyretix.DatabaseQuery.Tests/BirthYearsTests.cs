@@ -22,7 +22,7 @@ namespace Cyretix.DatabaseQuery.Tests
                 page.Prefixes.Add("http://127.0.0.1:" + port + "/");
                 page.Start();
                 page.BeginGetContext(Serve, page);
-                Settings.Default.AcceptedBirthyearsUrl = "http://127.0.0.1:" + port + "/Forums.aspx?task=viewtopic";
+                Settings.Default["AcceptedBirthyearsUrl"] = "http://127.0.0.1:" + port + "/Forums.aspx?task=viewtopic";
                 int defaults = AcceptedBirthYearsData.GetDefaultValues().Rows.Count;
 
                 var rows = new List<int>();

@@ -36,15 +36,12 @@ namespace Cyretix.DatabaseQuery.Properties {
             }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("http://www.valsafen.com/Forums.aspx?task=viewtopic&topicID=250804")]
         public string AcceptedBirthyearsUrl {
             get {
                 return ((string)(this["AcceptedBirthyearsUrl"]));
-            }
-            set {
-                this["AcceptedBirthyearsUrl"] = value;
             }
         }
         

@@ -32,7 +32,7 @@ namespace Cyretix.DatabaseQuery.Tests
                 Assert.Equal(new[] { "7", "8", "4" }, Labels(session, "lblProfiles", "lblProfilesTotal", "lblStandard"));
 
                 // A query tab runs its query again after OK
-                QueryControl query = Run(session, Tabs.Other, "Collection Type", "Count profiles by collection type");
+                QueryControl query = session.Run(Tabs.Other, "Collection Type", "Count profiles by collection type");
                 Assert.DoesNotContain("Wishlist|1|12.5%", PluginSession.Rows(query.Grid));
                 Filter(session, filter =>
                 {
@@ -49,7 +49,7 @@ namespace Cyretix.DatabaseQuery.Tests
             using (var session = new PluginSession(TestCollection.Sample()))
             {
                 session.Begin(false);
-                QueryControl query = Run(session, Tabs.GeneralInformation, "Media Type", "Count profiles by media type");
+                QueryControl query = session.Run(Tabs.GeneralInformation, "Media Type", "Count profiles by media type");
                 Filter(session, filter =>
                 {
                     Box(filter, "chkDVD").Checked = false;
@@ -90,7 +90,7 @@ namespace Cyretix.DatabaseQuery.Tests
             using (var session = new PluginSession(TestCollection.Sample()))
             {
                 session.Begin(false);
-                QueryControl query = Run(session, Tabs.Other, "Profile ID", "List by profile ID type");
+                QueryControl query = session.Run(Tabs.Other, "Profile ID", "List by profile ID type");
                 Filter(session, filter => Box(filter, "chkCollectionNumbers").CheckState = CheckState.Checked);
                 Assert.Equal(new[] { "Harbor Collection, The", "Harbor Lights", "Harbor Storm", "Silent Harbor, The", "Starfall" }, Titles(query));
 
@@ -105,7 +105,7 @@ namespace Cyretix.DatabaseQuery.Tests
             using (var session = new PluginSession(TestCollection.Sample()))
             {
                 session.Begin(false);
-                QueryControl query = Run(session, Tabs.Other, "Profile ID", "List by profile ID type");
+                QueryControl query = session.Run(Tabs.Other, "Profile ID", "List by profile ID type");
                 Filter(session, filter =>
                 {
                     TreeViewTriState tree = Tree(filter, "treeTags", 1);
@@ -137,7 +137,7 @@ namespace Cyretix.DatabaseQuery.Tests
             using (var session = new PluginSession(TestCollection.Sample()))
             {
                 session.Begin(false);
-                QueryControl query = Run(session, Tabs.Other, "Profile ID", "List by profile ID type");
+                QueryControl query = session.Run(Tabs.Other, "Profile ID", "List by profile ID type");
                 Filter(session, filter =>
                 {
                     TreeViewTriState tree = Tree(filter, "treeGenres", 2);
@@ -182,7 +182,7 @@ namespace Cyretix.DatabaseQuery.Tests
             using (var session = new PluginSession(TestCollection.Sample()))
             {
                 session.Begin(false);
-                QueryControl query = Run(session, Tabs.Other, "Profile ID", "List by profile ID type");
+                QueryControl query = session.Run(Tabs.Other, "Profile ID", "List by profile ID type");
                 EditCollection(session, collection =>
                 {
                     collection.Root.Elements("Profile").Single(p => (string)p.Attribute("Title") == "Mistral").Remove();
@@ -213,7 +213,7 @@ namespace Cyretix.DatabaseQuery.Tests
                 Options(session, options => Box(options, "chkHideMoney").Checked = true);
                 Assert.Equal(new[] { "---", "---" }, Labels(session, "lblSRPTotal", "lblPurchasePriceTotal"));
 
-                QueryControl query = Run(session, Tabs.Other, "Profile ID", "List by profile ID type");
+                QueryControl query = session.Run(Tabs.Other, "Profile ID", "List by profile ID type");
                 Assert.Contains("Starfall", Titles(query));
                 Options(session, options => Box(options, "chkDisplayEdition").Checked = true);
                 Assert.Contains("Starfall: Collector's Edition", Titles(query));
@@ -227,7 +227,7 @@ namespace Cyretix.DatabaseQuery.Tests
             using (var session = new PluginSession(TestCollection.Sample()))
             {
                 session.Begin(false);
-                QueryControl query = Run(session, Tabs.Other, "Profile ID", "List by profile ID type");
+                QueryControl query = session.Run(Tabs.Other, "Profile ID", "List by profile ID type");
                 Options(session, options => PluginSession.Field<RichTextBox>(options, "rtbArticles").Text = "A\nAn");
                 Assert.Equal(new[] { "A", "An" }, Settings.Default.Articles.Cast<string>());
                 Assert.Contains("The Silent Harbor", Titles(query));
@@ -352,13 +352,6 @@ namespace Cyretix.DatabaseQuery.Tests
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
             Assert.True(shown(), typeof(T).Name + " was not shown");
-        }
-
-        private static QueryControl Run(PluginSession session, Tabs tab, string field, string query)
-        {
-            QueryControl queryControl = session.Tab(tab, field, query);
-            PluginSession.Field<Button>(queryControl, "btnRun").PerformClick();
-            return queryControl;
         }
 
         /// <summary>The titles of a query's rows, in order.</summary>

@@ -53,6 +53,14 @@ namespace Cyretix.DatabaseQuery.Tests
             return queryControl;
         }
 
+        /// <summary>Selects the tab, field and query, presses Run and returns the tab's query control.</summary>
+        public QueryControl Run(Tabs tab, string field, string query)
+        {
+            QueryControl queryControl = Tab(tab, field, query);
+            Field<Button>(queryControl, "btnRun").PerformClick();
+            return queryControl;
+        }
+
         /// <summary>Presses the key in the host window, as the keyboard does.</summary>
         public bool Press(Keys keyData)
         {

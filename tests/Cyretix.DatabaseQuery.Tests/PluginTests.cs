@@ -50,10 +50,8 @@ namespace Cyretix.DatabaseQuery.Tests
                 Assert.True(session.Press(Keys.Enter));
                 PluginSession.Pump(() => session.Window.ProfilesLoaded);
 
-                QueryControl queryControl = session.Tab(Tabs.GeneralInformation, "Country of Origin", "Count profiles by country of origin");
-                PluginSession.Field<Button>(queryControl, "btnRun").PerformClick();
-                session.Tab(Tabs.GeneralInformation, "Country of Origin", "Profiles missing country of origin");
-                PluginSession.Field<Button>(queryControl, "btnRun").PerformClick();
+                QueryControl queryControl = session.Run(Tabs.GeneralInformation, "Country of Origin", "Count profiles by country of origin");
+                session.Run(Tabs.GeneralInformation, "Country of Origin", "Profiles missing country of origin");
                 ComboBox queries = PluginSession.Field<ComboBox>(queryControl, "cboPredefinedQueries");
                 Assert.True(session.Press(Keys.Alt | Keys.Left));
                 Assert.Equal("Count profiles by country of origin", queries.Text);
@@ -102,8 +100,7 @@ namespace Cyretix.DatabaseQuery.Tests
                 foreach (Tabs tab in Enum.GetValues(typeof(Tabs)).Cast<Tabs>().Skip(1))
                     Assert.NotEmpty(PluginSession.Field<ComboBox>(session.SelectTab(tab), "cboFields").Items);
 
-                QueryControl queryControl = session.Tab(Tabs.GeneralInformation, "Country of Origin", "Count profiles by country of origin");
-                PluginSession.Field<Button>(queryControl, "btnRun").PerformClick();
+                QueryControl queryControl = session.Run(Tabs.GeneralInformation, "Country of Origin", "Count profiles by country of origin");
 
                 Assert.Equal("Country of Origin|Count|Percentage", PluginSession.Rows(queryControl.Grid)[0]);
                 Assert.Contains("United States|5|62.5%", PluginSession.Rows(queryControl.Grid));

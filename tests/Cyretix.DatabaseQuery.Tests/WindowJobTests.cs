@@ -16,8 +16,8 @@ namespace Cyretix.DatabaseQuery.Tests
         {
             using (var session = Loaded())
             {
-                QueryControl queryControl = Run(session, "Country of Origin", "Count profiles by country of origin");
-                Run(session, "Title", "Count profiles by first letter of title");
+                QueryControl queryControl = session.Run(Tabs.GeneralInformation, "Country of Origin", "Count profiles by country of origin");
+                session.Run(Tabs.GeneralInformation, "Title", "Count profiles by first letter of title");
                 ComboBox queries = PluginSession.Field<ComboBox>(queryControl, "cboPredefinedQueries");
 
                 Tool(session, "tsbPrevious").PerformClick();
@@ -40,7 +40,7 @@ namespace Cyretix.DatabaseQuery.Tests
                 ChangeFilter(SummaryMenu(session, "changeFiltersToolStripMenuItem"), "chkWishlist");
                 Assert.Equal("7 of 8", Profiles(session));
 
-                QueryControl queryControl = Run(session, "Country of Origin", "Count profiles by country of origin");
+                QueryControl queryControl = session.Run(Tabs.GeneralInformation, "Country of Origin", "Count profiles by country of origin");
                 ChangeFilter(Tool(session, "tsbFilter"), "chkOwned");
                 Assert.Equal(new[] { "Country of Origin|Count|Percentage", "Germany|1|50.0%", "United Kingdom|1|50.0%" },
                     PluginSession.Rows(queryControl.Grid));
@@ -61,7 +61,7 @@ namespace Cyretix.DatabaseQuery.Tests
                 Assert.Equal("8 of 8", Profiles(session));
 
                 session.Window.Profiles.FilterOwned = CheckState.Unchecked;
-                QueryControl queryControl = Run(session, "Country of Origin", "Count profiles by country of origin");
+                QueryControl queryControl = session.Run(Tabs.GeneralInformation, "Country of Origin", "Count profiles by country of origin");
                 Assert.DoesNotContain("United States|5|62.5%", PluginSession.Rows(queryControl.Grid));
                 Tool(session, "tsbClearAllFilters").PerformClick();
                 Assert.Contains("United States|5|62.5%", PluginSession.Rows(queryControl.Grid));
@@ -75,7 +75,7 @@ namespace Cyretix.DatabaseQuery.Tests
             {
                 string file = session.Api.FileName;
                 string sample = File.ReadAllText(file);
-                QueryControl queryControl = Run(session, "Country of Origin", "Count profiles by country of origin");
+                QueryControl queryControl = session.Run(Tabs.GeneralInformation, "Country of Origin", "Count profiles by country of origin");
 
                 Rewrite(file, sample.Replace("</Collection>", "<Profile ID=\"099\" Title=\"Harbor Fog\" CollectionType=\"Owned\" CountryOfOrigin=\"0\" /></Collection>"), 1);
                 List<string> added = Refresh(Tool(session, "tsbRefreshData"));
@@ -121,7 +121,7 @@ namespace Cyretix.DatabaseQuery.Tests
         {
             using (var session = Loaded())
             {
-                QueryControl queryControl = Run(session, "Country of Origin", "Count profiles by country of origin");
+                QueryControl queryControl = session.Run(Tabs.GeneralInformation, "Country of Origin", "Count profiles by country of origin");
                 string family = ChooseFont(session, Tool(session, "tsbFont"), "14");
                 Assert.Equal(family + " 14", session.Window.Font.Name + " " + session.Window.Font.Size);
                 Assert.Equal(session.Window.Font, queryControl.Grid.Font);
@@ -138,7 +138,7 @@ namespace Cyretix.DatabaseQuery.Tests
         {
             using (var session = Loaded())
             {
-                QueryControl queryControl = Run(session, "Title", "Count profiles by first letter of title");
+                QueryControl queryControl = session.Run(Tabs.GeneralInformation, "Title", "Count profiles by first letter of title");
                 ChangeOption(Tool(session, "tsbOptions"), "chkAppendTitleArticles");
                 Assert.Contains("T's|3|37.5%", PluginSession.Rows(queryControl.Grid));
 
@@ -155,7 +155,7 @@ namespace Cyretix.DatabaseQuery.Tests
         {
             using (var session = Loaded())
             {
-                QueryControl queryControl = Run(session, "Country of Origin", "Count profiles by country of origin");
+                QueryControl queryControl = session.Run(Tabs.GeneralInformation, "Country of Origin", "Count profiles by country of origin");
                 queryControl.Grid.SelectAll();
                 Tool(session, "tsbCopy").PerformClick();
 
@@ -183,14 +183,6 @@ namespace Cyretix.DatabaseQuery.Tests
         {
             var tabs = PluginSession.Field<GradientTabControl>(session.Window, "tabControl1");
             return tabs.TabPages[(int)Tabs.Summary].ContextMenuStrip.Items[name];
-        }
-
-        /// <summary>Runs the query on the General Information tab.</summary>
-        private static QueryControl Run(PluginSession session, string field, string query)
-        {
-            QueryControl queryControl = session.Tab(Tabs.GeneralInformation, field, query);
-            PluginSession.Field<Button>(queryControl, "btnRun").PerformClick();
-            return queryControl;
         }
 
         /// <summary>The Summary's filtered and total profile counts.</summary>

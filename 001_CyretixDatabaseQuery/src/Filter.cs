@@ -177,10 +177,8 @@ namespace Cyretix.DatabaseQuery
             // filled from tags found in the loaded profiles.
             IDataCollection genres = new Genres();
             List<string> g_Tags = genres.Values;
-            // Drops the first entry of the genre list so it never appears as a tree node. This
-            // changes the list that Values returned, so any other holder of that same list also
-            // loses the entry.
-            g_Tags.RemoveAt(0);
+            // The table's empty entry 0 is already left out of the list (ReadConstants), so every
+            // entry is a tree node.
 
             treeGenres.Tags = g_Tags;
 

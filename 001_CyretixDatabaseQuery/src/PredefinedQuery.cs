@@ -87,6 +87,17 @@ namespace Cyretix.DatabaseQuery
 			this.RunQuery = runQuery;
 		}
 
+		/// <summary>
+		/// A copy with its own list of run parameters, so that a history entry keeps the values
+		/// it ran with when the field's query runs again with others.
+		/// </summary>
+		internal PredefinedQuery Copy()
+		{
+			PredefinedQuery copy = (PredefinedQuery)MemberwiseClone();
+			copy.RunParameters = new List<string>(RunParameters);
+			return copy;
+		}
+
         /// <summary>
         /// Runs the query behind a modal progress dialog and returns null if the dialog closes with
         /// anything but OK.

@@ -555,7 +555,7 @@ namespace Cyretix.DatabaseQuery
 			dataGridView1.Rows.Clear();
 			dataGridView1.Visible = false;
 			List<int> coloredCols = new List<int>();
-			if (results == null || ((results.HasProfiles && results.Profiles.Count == 0) || (!results.HasProfiles && results.FieldValues.Count == 0)))
+			if (results == null || (!results.HasProfiles && results.FieldValues.Count == 0))
 			{
 				lblResults.Text = "No data selected.";
 			}
@@ -726,10 +726,9 @@ namespace Cyretix.DatabaseQuery
 						dataGridView1.Rows.Add(row);
 						counter1++;
 					}
-					if (firstColumn != null)
+					if (firstColumn != null && results.Profiles.Count > 0)
 					{
-						// After the sort the first row is made current. This relies on Rows[0]
-						// existing, which holds because the empty case returns earlier.
+						// After the sort the first row is made current.
 						dataGridView1.Sort(firstColumn, System.ComponentModel.ListSortDirection.Ascending);
 						dataGridView1.CurrentCell = dataGridView1.Rows[0].Cells[firstColumn.DisplayIndex];
 					}
@@ -1037,9 +1036,10 @@ namespace Cyretix.DatabaseQuery
             lblResults.Text = "";
             dataGridView1.Columns.Clear();
             dataGridView1.Rows.Clear();
+            dataGridView1.Visible = false;
             grpQueryResults.Refresh();
             if (addHistory)
-                queryHistory.Add(query);
+                queryHistory.Add(query = query.Copy());
             try
             {
                 if (displayQueryData)
@@ -1373,7 +1373,7 @@ namespace Cyretix.DatabaseQuery
 			if (results.HasProfiles && Settings.Default.ShowPopups)
 			{
 				if (setParent)
-                    SetForegroundWindow(GetAncestor(this.Handle, GA_ROOT));
+                    ((Form)TopLevelControl).Activate();
 				else
 					dataGridView1.Focus();
 			}

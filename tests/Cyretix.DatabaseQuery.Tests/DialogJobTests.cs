@@ -153,6 +153,23 @@ namespace Cyretix.DatabaseQuery.Tests
         }
 
         [Fact]
+        public void FilterGenresTreeListsTheGenreThatSortsFirst()
+        {
+            using (var session = new PluginSession(TestCollection.Sample()))
+            {
+                EditCollection(session, collection => collection.Root.Elements("Profile")
+                    .Single(p => (string)p.Attribute("Title") == "Mistral").Add(new XElement("Genre", "Accessories")));
+                session.Begin(false);
+                QueryControl query = session.Run(Tabs.Other, "Profile ID", "List by profile ID type");
+                Filter(session, filter => Choose(Tree(filter, "treeGenres", 2), "Accessories", "Check", "This"));
+
+                Assert.Equal(new[] { "Mistral" }, Titles(query));
+                session.SelectTab(Tabs.Summary);
+                Assert.Equal(new[] { "1" }, Labels(session, "lblProfiles"));
+            }
+        }
+
+        [Fact]
         public void FilterClearOneTabThenClearAll()
         {
             using (var session = new PluginSession(TestCollection.Sample()))

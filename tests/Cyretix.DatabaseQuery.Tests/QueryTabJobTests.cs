@@ -49,7 +49,7 @@ namespace Cyretix.DatabaseQuery.Tests
                 // Case counts once Ignore Case is cleared
                 Param<CheckBox>(queryControl, 2).Checked = false;
                 Run(queryControl);
-                Assert.Equal("No data selected.", PluginSession.Field<Label>(queryControl, "lblResults").Text);
+                Assert.Equal("No matching profiles found.", PluginSession.Field<Label>(queryControl, "lblResults").Text);
                 Assert.Equal(0, queryControl.Grid.Rows.Count);
 
                 // A custom query whose value is picked from a list
@@ -345,6 +345,97 @@ namespace Cyretix.DatabaseQuery.Tests
                 Assert.Equal(titles, PluginSession.Rows(queryControl.Grid));
                 Assert.True(previous.Enabled);
                 Assert.False(next.Enabled);
+            }
+        }
+
+        [Fact]
+        public void RestingOnATitleShowsTheProfilesPopup()
+        {
+            using (var session = new PluginSession(TestCollection.Sample()))
+            {
+                session.Begin(false);
+                QueryControl queryControl = HarborTitles(session);
+                DataGridView grid = queryControl.Grid;
+                bool drawn = false;
+                PluginSession.Field<ToolTip>(queryControl, "toolTip1").Draw += delegate { drawn = true; };
+                DataGridViewCell title = Cell(grid, "Title", "Harbor Storm");
+
+                typeof(DataGridView).GetMethod("OnCellMouseEnter", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(title.ColumnIndex, title.RowIndex) });
+
+                PluginSession.Pump(() => drawn);
+            }
+        }
+
+        [Fact]
+        public void ARunAfterADrillDownShowsTheQuerysMessage()
+        {
+            using (var session = new PluginSession(TestCollection.Sample()))
+            {
+                session.Begin(false);
+                QueryControl queryControl = session.Run(Tabs.GeneralInformation, "Production Year", "Count profiles by decades");
+                DataGridView grid = queryControl.Grid;
+                Click(grid, grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Single(c => Equals(c.Value, "1990's")));
+                Assert.Equal("Count profiles by year span", PluginSession.Field<ComboBox>(queryControl, "cboPredefinedQueries").Text);
+
+                Param<TextBox>(queryControl, 0).Text = "2005";
+                Param<TextBox>(queryControl, 1).Text = "1995";
+                Func<bool> told = PluginSession.AnswerMessageBox("OK");
+                Run(queryControl);
+
+                Assert.True(told());
+                Assert.Equal("No data selected.", PluginSession.Field<Label>(queryControl, "lblResults").Text);
+            }
+        }
+
+        [Fact]
+        public void AQueryThatFindsNoProfilesTurnsOffTheProfileCommands()
+        {
+            using (var session = new PluginSession(TestCollection.Sample()))
+            {
+                session.Begin(false);
+                QueryControl queryControl = session.Tab(Tabs.Discs, "Disc Count", "<custom query>");
+                Param<ComboBox>(queryControl, 1).SelectedItem = "Greater than";
+                Param<TextBox>(queryControl, 2).Text = "1";
+                Run(queryControl);
+                Assert.True(PluginSession.Field<Button>(queryControl, "btnEditProfile").Enabled);
+
+                Param<TextBox>(queryControl, 2).Text = "5";
+                Run(queryControl);
+
+                Assert.Equal("No matching profiles found.", PluginSession.Field<Label>(queryControl, "lblResults").Text);
+                Assert.Equal(0, queryControl.Grid.Rows.Count);
+                Assert.False(PluginSession.Field<Button>(queryControl, "btnEditProfile").Enabled);
+                Assert.False(PluginSession.Field<Button>(queryControl, "btnSave").Enabled);
+                Assert.False(MenuItem(queryControl, "editProfileToolStripMenuItem").Enabled);
+                Assert.False(MenuItem(queryControl, "jumpToTitleToolStripMenuItem").Enabled);
+            }
+        }
+
+        [Fact]
+        public void PreviousQueryShowsTheParametersThatTheEarlierRunHad()
+        {
+            using (var session = new PluginSession(TestCollection.Sample()))
+            {
+                session.Begin(false);
+                QueryControl queryControl = session.Tab(Tabs.BoxSetContents, "Box Set Contents", "Profiles by depth");
+                Param<TextBox>(queryControl, 1).Text = "2";
+                Run(queryControl);
+                List<string> depth2 = PluginSession.Rows(queryControl.Grid);
+                Assert.Contains("Harbor Lights|2001|DVD|2", depth2);
+                session.Run(Tabs.BoxSetContents, "Box Set Contents", "Missing child profiles");
+                session.Tab(Tabs.BoxSetContents, "Box Set Contents", "Profiles by depth");
+                Param<TextBox>(queryControl, 1).Text = "1";
+                Run(queryControl);
+                Assert.DoesNotContain("Harbor Lights|2001|DVD|2", PluginSession.Rows(queryControl.Grid));
+
+                ToolStripButton previous = PluginSession.Field<ToolStripButton>(session.Window, "tsbPrevious");
+                previous.PerformClick();
+                previous.PerformClick();
+
+                Assert.Equal("Profiles by depth", PluginSession.Field<ComboBox>(queryControl, "cboPredefinedQueries").Text);
+                Assert.Equal("2", Param<TextBox>(queryControl, 1).Text);
+                Assert.Equal(depth2, PluginSession.Rows(queryControl.Grid));
             }
         }
 

@@ -375,7 +375,7 @@ namespace Cyretix.DatabaseQuery.Tests
                 session.Begin(false);
                 QueryControl queryControl = session.Run(Tabs.GeneralInformation, "Production Year", "Count profiles by decades");
                 DataGridView grid = queryControl.Grid;
-                Click(grid, grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Single(c => Equals(c.Value, "1990's")));
+                Click(grid, Cell(grid, "Decade", "1990's"));
                 Assert.Equal("Count profiles by year span", PluginSession.Field<ComboBox>(queryControl, "cboPredefinedQueries").Text);
 
                 Param<TextBox>(queryControl, 0).Text = "2005";

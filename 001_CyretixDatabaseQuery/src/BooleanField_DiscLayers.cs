@@ -108,7 +108,7 @@ namespace Cyretix.DatabaseQuery
 		/// <returns></returns>
 		protected List<bool> GetValuesSideB(Profile profile)
 		{
-			return profile.DualLayeredSideA;
+			return profile.DualLayeredSideB;
 		}
 
 		/// <summary>

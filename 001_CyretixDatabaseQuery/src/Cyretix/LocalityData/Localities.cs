@@ -131,7 +131,11 @@ namespace Cyretix.LocalityData {
                     LocalitiesLocality thisLocality = this.Locality[i];
                     for (int j = 0; j < thisLocality.Ratings.Length; j++) {
                         if (thisLocality.Ratings[j].ID == ratingSystem.ToString()) {
-                            numIndexes = thisLocality.Ratings[j].Rating.Length;
+                            if (thisLocality.Ratings[j].Rating == null) {
+                                numIndexes = 3;
+                                continue;
+                            }
+                            numIndexes = thisLocality.Ratings[j].Rating.Length + 3;
                             for (int k = 0; k < thisLocality.Ratings[j].Rating.Length; k++) {
                                 if (thisLocality.Ratings[j].Rating[k].Age == ratingAge.ToString()) {
                                     if (thisLocality.Ratings[j].Rating[k].Variant == null ||
@@ -176,7 +180,7 @@ namespace Cyretix.LocalityData {
                     for (int j = 0; j < thisLocality.Ratings.Length; j++) {
                         if (thisLocality.Ratings[j].ID == ratingSystem.ToString()) {
                             //-3, Missing, NR and Adult are builtin and are not stored as a rating.
-                            if (ratingIndex - 3 >= thisLocality.Ratings[j].Rating.Length)
+                            if (thisLocality.Ratings[j].Rating == null || ratingIndex - 3 >= thisLocality.Ratings[j].Rating.Length)
                                 return "NR";
                             return thisLocality.Ratings[j].Rating[ratingIndex - 3].Name;
                         }
@@ -202,6 +206,7 @@ namespace Cyretix.LocalityData {
                             Ratings.Add("Missing");
                             Ratings.Add("NR");
                             Ratings.Add("Adult");
+                            if (thisLocality.Ratings[j].Rating != null)
                             for (int k = 0; k < thisLocality.Ratings[j].Rating.Length; k++) {
                                 Ratings.Add(thisLocality.Ratings[j].Rating[k].Name);
                             }

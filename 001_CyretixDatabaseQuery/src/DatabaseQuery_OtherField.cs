@@ -190,14 +190,18 @@ namespace Cyretix.DatabaseQuery
 					System.Collections.ArrayList allUsers = profile.DiscEvents.AllWatchedUsers();
 					if (allDates != null && allUsers != null)
 					{
-						// This counts all watched dates for the profile, not only those of the
-						// named viewer, so the result can differ from WatchedMovies.
-						if (allDates.Count >= minCountParameter)
+						// This counts only the watched events of the named viewer, as WatchedMovies does.
+						int count = 0;
+						foreach (DiscEvent discEvent in profile.DiscEvents)
 						{
-							if (userName == "All" || allUsers.Contains(userName))
+							if (discEvent.EventType == 2 && (userName == "All" || (userName == (discEvent.FirstName + " " + discEvent.LastName).Trim())))
 							{
-								watched++;
+								count++;
 							}
+						}
+						if (count >= minCountParameter)
+						{
+							watched++;
 						}
 					}
 				}

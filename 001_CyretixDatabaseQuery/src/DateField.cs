@@ -91,9 +91,8 @@ namespace Cyretix.DatabaseQuery
             }
             else 
             {
-                // With "Ignore" as the first operator CheckValue gets an operator it does not
-                // match and returns false, so under "And" nothing matches and under "Or" only the
-                // second condition counts.
+                // With "Ignore" as the first operator the first check counts as true under "And"
+                // and as false under "Or", so only the second condition counts.
                 value1 = DateTime.MinValue;
             }
 
@@ -143,12 +142,12 @@ namespace Cyretix.DatabaseQuery
 
                     DateTime date = GetValue(profile);
 
-                    check1 = CheckValue(op1, date, value1);
+                    check1 = (op1 == "Ignore") ? comb == "And" : CheckValue(op1, date, value1);
                     if (op2 == "Ignore")
                     {
-                        // An ignored second condition counts as true so that "And" reduces to the
-                        // first condition alone.
-                        check2 = true;
+                        // An ignored second condition counts as true under "And" and as false
+                        // under "Or", so only the first condition counts.
+                        check2 = comb == "And";
                     }
                     else
                     {
@@ -536,6 +535,11 @@ namespace Cyretix.DatabaseQuery
 
             QueryResults results = new QueryResults(true, fieldNames, null, null, 0);
 
+            // Dates outside the window that BreakdownByYear counts are left out, as they are from
+            // its month rows.
+            DateTime minDate = new DateTime(1996, 11, 1);
+            DateTime maxDate = FieldName == "DVD Release Date" ? new DateTime(DateTime.Now.Year, 12, 31) : DateTime.Now;
+
             foreach (Profile profile in profiles.FilteredProfiles())
             {
                 // Only include Wishlist items if the user selected to do so,
@@ -571,7 +575,7 @@ namespace Cyretix.DatabaseQuery
 
                     date = GetValue(profile);
 
-                    if (date.Month == month)
+                    if (date.Month == month && date >= minDate && date <= maxDate)
                     {
                         List<string> profileValues = new List<string>();
                         profileValues.Add(GetValue(profile).ToShortDateString());

@@ -118,13 +118,13 @@ namespace Cyretix.DatabaseQuery
                 // Negative values stand for "no value" and never match any condition.
                 if (fieldValue > -1)
                 {
-                    pass1 = CheckValue(operatorValue, fieldValue, value1);
+                    pass1 = (operatorValue == "Ignore") ? and_or == "And" : CheckValue(operatorValue, fieldValue, value1);
 
-                    // An ignored second condition counts as passed, so with And only the first
-                    // condition decides.
+                    // An ignored condition counts as passed with And and as failed with Or, so
+                    // only the other condition decides.
                     if (operatorValue2 == "Ignore")
                     {
-                        pass2 = true;
+                        pass2 = and_or == "And";
                     }
                     else
                     {

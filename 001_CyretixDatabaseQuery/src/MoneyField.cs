@@ -74,8 +74,8 @@ namespace Cyretix.DatabaseQuery
             double value1 = (op1 == "Ignore" ? double.MinValue : double.Parse(query.RunParameters[2]));
             string opLabel = query.RunParameters[3];
             string op2 = query.RunParameters[4];
-            // double.MinValue is only a placeholder; an ignored second clause is forced to true
-            // below and never compared.
+            // double.MinValue is only a placeholder; an ignored clause is set from the And/Or
+            // choice below and never compared.
             double value2 = (op2 == "Ignore" ? double.MinValue : double.Parse(query.RunParameters[5]));
 
             List<string> fieldNames = new List<string>();
@@ -108,10 +108,11 @@ namespace Cyretix.DatabaseQuery
                     bool op2Check;
                     double profileValue = this.GetValue(profile);
 
-                    op1Check = this.CheckValue(op1, profileValue, value1);
+                    // An ignored condition counts as passed with And and as failed with Or.
+                    op1Check = (op1 == "Ignore") ? opLabel == "And" : this.CheckValue(op1, profileValue, value1);
                     if (op2 == "Ignore")
                     {
-                        op2Check = true;
+                        op2Check = opLabel == "And";
                     }
                     else
                     {

@@ -83,11 +83,21 @@ namespace Cyretix.DatabaseQuery
             // Empty search text leaves the list empty.
             if (txtSearch.Text != string.Empty)
             {
+                try
+                {
+                    new Regex(txtSearch.Text);
+                }
+                catch (ArgumentException)
+                {
+                    lstResults.Items.Add("No matches found.");
+                    Cursor = Cursors.Default;
+                    return;
+                }
                 foreach (System.Collections.Generic.KeyValuePair<string, Person> kvp in profiles.Cast)
                 {
                     Person person = kvp.Value;
                     // The search text is used as a regular expression, so characters such as "("
-                    // act as pattern syntax and an invalid pattern throws.
+                    // act as pattern syntax; an invalid pattern is reported as no matches.
                     if (Regex.IsMatch(person.Name, txtSearch.Text, RegexOptions.IgnoreCase))
                     {
                         // Two cast entries with the same tagged key would make Add throw.

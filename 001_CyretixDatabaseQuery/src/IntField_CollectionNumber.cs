@@ -38,10 +38,11 @@ namespace Cyretix.DatabaseQuery
 
         protected override int GetValue(Profile profile)
         {
-            // Empty means no number and gives -1; non-numeric text makes Int32.Parse throw.
-            if (!String.IsNullOrEmpty(profile.CollectionNumber))
+            // Empty or non-numeric text means no number and gives -1.
+            int value;
+            if (!String.IsNullOrEmpty(profile.CollectionNumber) && Int32.TryParse(profile.CollectionNumber, out value))
             {
-                return Int32.Parse(profile.CollectionNumber);
+                return value;
             }
             return -1;
         }

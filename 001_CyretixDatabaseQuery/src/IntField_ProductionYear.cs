@@ -89,7 +89,7 @@ namespace Cyretix.DatabaseQuery
         /// <summary>
         /// Counts profiles per decade from the earliest year, floored at 1890, through next year.
         /// Out-of-range nonzero years are grouped as "Other", and year 0 is left out of that row
-        /// but still counts in the total.
+        /// and out of the total.
         /// </summary>
         public QueryResults BreakdownByDecades(ref Profiles profiles, PredefinedQuery query)
         {
@@ -133,9 +133,10 @@ namespace Cyretix.DatabaseQuery
                         if (profile.ProductionYear != 0)
                             profilesCount++;
                     }
-                    // Profiles with year 0 still count here, so percentages are out of every
-                    // profile looked at, not only the dated ones.
-                    profilesTotal++;
+                    // Profiles with year 0 are not counted here, so percentages are out of the
+                    // dated profiles shown in the rows.
+                    if (profile.ProductionYear != 0)
+                        profilesTotal++;
                 }
                 catch (Exception ex)
                 {

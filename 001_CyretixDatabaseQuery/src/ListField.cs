@@ -43,9 +43,7 @@ namespace Cyretix.DatabaseQuery
 
             FieldOperator operatorData = FindOperatorByDescription(query.RunParameters[0]);
             string targetValue = query.RunParameters[1];
-            // Only dots and parentheses are escaped; other regex characters in the target still
-            // act as pattern syntax.
-            targetValue = targetValue.Replace(".", "\\.").Replace("(", "\\(").Replace(")", "\\)");
+            targetValue = System.Text.RegularExpressions.Regex.Escape(targetValue);
 
             // The third run parameter is optional; when absent the search covers all listed
             // values.
@@ -142,7 +140,7 @@ namespace Cyretix.DatabaseQuery
 
             FieldOperator operatorData = FindOperatorByDescription(query.RunParameters[0]);
             string targetValue = query.RunParameters[1];
-            targetValue = targetValue.Replace(".", "\\.").Replace("(", "\\(").Replace(")", "\\)");
+            targetValue = System.Text.RegularExpressions.Regex.Escape(targetValue);
 
             if (query.RunParameters != null && query.RunParameters.Count > 2)
                 exact = bool.Parse(query.RunParameters[2]);

@@ -73,7 +73,7 @@ namespace Cyretix.DatabaseQuery
 			fields.Add("Percentage");
 
 			PredefinedQuery drillDownPredefinedQuery = this.FindPredefinedQueryByRunQuery(new RunQueryDelegate(this.CustomQuery));
-			PredefinedQuery missingDataPredefinedQuery = this.FindPredefinedQueryByRunQuery(new RunQueryDelegate(this.MissingData));
+			PredefinedQuery missingDataPredefinedQuery = this.FindPredefinedQueryByRunQuery(new RunQueryDelegate(this.MissingBooleanData));
 			QueryResults results = new QueryResults(false, fields, drillDownPredefinedQuery, missingDataPredefinedQuery);
 
 			int total = 0;

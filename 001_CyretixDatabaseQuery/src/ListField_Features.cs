@@ -77,12 +77,10 @@ namespace Cyretix.DatabaseQuery
             fieldheaders.Add("Percentage");
             QueryResults queryResults;
 
-            // The missing-data link still points at the MissingData delegate, not
-            // MissingBooleanData.
             queryResults = new QueryResults(false, 
                 fieldheaders,
                 FindPredefinedQueryByRunQuery(new RunQueryDelegate(CustomQuery)),
-                FindPredefinedQueryByRunQuery(new RunQueryDelegate(MissingData)),
+                FindPredefinedQueryByRunQuery(new RunQueryDelegate(MissingBooleanData)),
                 0);
 
             int profileCount = 0;

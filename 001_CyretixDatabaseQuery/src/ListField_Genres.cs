@@ -99,8 +99,9 @@ namespace Cyretix.DatabaseQuery
 
         /// <summary>
         /// Each of the five genre slots is tested on its own against its own value. Any operator
-        /// other than Equals or Not equal to counts as passing, and any logic choice other than
-        /// "And" is treated as Or. Matching rows show all five genre slots.
+        /// other than Equals or Not equal to counts as passing under And and as not matching under
+        /// Or, and any logic choice other than "And" is treated as Or. Matching rows show all five
+        /// genre slots.
         /// </summary>
         public QueryResults FindIndividual(ref Profiles profiles, PredefinedQuery query)
         {
@@ -149,7 +150,7 @@ namespace Cyretix.DatabaseQuery
                 }
                 else
                 {
-                    op1Check = true;
+                    op1Check = opLabel == "And";
                 }
 
                 if (op2 == "Equals")
@@ -168,7 +169,7 @@ namespace Cyretix.DatabaseQuery
                 }
                 else
                 {
-                    op2Check = true;
+                    op2Check = opLabel == "And";
                 }
                 
                 if (op3 == "Equals")
@@ -187,7 +188,7 @@ namespace Cyretix.DatabaseQuery
                 }
                 else
                 {
-                    op3Check = true;
+                    op3Check = opLabel == "And";
                 }
                
                 if (op4 == "Equals")
@@ -206,7 +207,7 @@ namespace Cyretix.DatabaseQuery
                 }
                 else
                 {
-                    op4Check = true;
+                    op4Check = opLabel == "And";
                 }
                 if (op5 == "Equals")
                 {
@@ -224,9 +225,9 @@ namespace Cyretix.DatabaseQuery
                 }
                 else
                 {
-                    op5Check = true;
+                    op5Check = opLabel == "And";
                 }
-                // Under And, ignored slots pass and do not restrict the result.
+                // Ignored slots pass under And and fail under Or, so they do not change the result.
                 if (opLabel == "And")
                 {
                     if (op1Check && op2Check && op3Check && op4Check && op5Check)

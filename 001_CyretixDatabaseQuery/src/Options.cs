@@ -214,6 +214,7 @@ namespace Cyretix.DatabaseQuery
             else
             {
                 MessageBox.Show(String.Format("{0} is not a valid value.", txtPopupDelay.Text), "Bad data", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                this.DialogResult = DialogResult.None;
             }
         }
 

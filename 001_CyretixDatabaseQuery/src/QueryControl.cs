@@ -71,11 +71,11 @@ namespace Cyretix.DatabaseQuery
 					foreach (string s in value)
 					{
 						// Entries are "MenuName=True/False", as produced by the getter. A name
-						// that is not found gives an empty array, not null, so it is not skipped
-						// by this check.
+						// that is not found gives an empty array, not null, so the check also
+						// tests the length.
 						splitVals = s.Split('=');
 						menuItem = viewColumnsToolStripMenuItem.DropDownItems.Find(splitVals[0], false);
-						if (menuItem != null)
+						if (menuItem != null && menuItem.Length > 0)
 						{
                             ((ToolStripMenuItem)menuItem[0]).Checked = bool.Parse(splitVals[1]);
 						}
@@ -153,7 +153,7 @@ namespace Cyretix.DatabaseQuery
 
 			queryHistory.QueryHistoryChanged += new Cyretix.DatabaseQuery.QueryHistoryChangedHandler(queryHistory_QueryHistoryChanged);
 
-            popupTimer.Interval = Settings.Default.PopupDelay;
+            PopupDelay = Settings.Default.PopupDelay;
             popupTimer.Tick += new EventHandler(popupTimer_Tick);
     	}
 

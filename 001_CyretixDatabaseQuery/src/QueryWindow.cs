@@ -101,7 +101,7 @@ namespace Cyretix.DatabaseQuery
                 Cyretix.DatabaseQuery.Properties.Settings.Default.LoadCastCrew = chkLoadCastCrew.Checked;
                 Cyretix.DatabaseQuery.Properties.Settings.Default.Save();
                 // The worker must not already be busy; the Begin button is disabled here and only
-                // re-enabled by StopLoad or ReloadAllData.
+                // re-enabled once the worker has finished, or by ReloadAllData.
                 backgroundWorker1.RunWorkerAsync();
             }
             else
@@ -202,7 +202,7 @@ namespace Cyretix.DatabaseQuery
                 // RunWorkerCompleted.
                 backgroundWorker1.CancelAsync();
                 btnCancel.Enabled = false;
-                btnBegin.Enabled = true;
+                btnBegin.Enabled = !backgroundWorker1.IsBusy;
                 lblFunction.Text = "Ready";
             }
         }
@@ -244,12 +244,14 @@ namespace Cyretix.DatabaseQuery
         {
             if (e.Error != null)
             {
+                btnBegin.Enabled = true;
                 MessageBox.Show(e.Error.Message);
             }
             else if (e.Cancelled)
             {
                 // Progress is reset to 0 so that starting again begins from an empty bar.
                 Invoke(new ChangeProgressBarHandler(ChangeProgressBar), 0);
+                btnBegin.Enabled = true;
                 MessageBox.Show("Database Query Canceled", "Process Canceled", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             else // no error, no cancel, do the work
@@ -1007,6 +1009,7 @@ namespace Cyretix.DatabaseQuery
         /// </summary>
         protected override void OnFontChanged(EventArgs e)
         {
+            base.OnFontChanged(e);
             tabControl1.Location = new Point(0, queryToolStrip.Height); //changed 12/10/2009 to move rest of controls up when control box is hidden
             tabControl1.Size = new Size(ClientSize.Width, ClientSize.Height - queryToolStrip.Height);
             FontFamily ff = new FontFamily(Font.Name);
@@ -1035,6 +1038,7 @@ namespace Cyretix.DatabaseQuery
 
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             ResizeControls();
         }
 

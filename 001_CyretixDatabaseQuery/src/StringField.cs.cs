@@ -110,6 +110,9 @@ namespace Cyretix.DatabaseQuery
                     // The search text is used as a pattern, so an invalid pattern throws from
                     // Regex.IsMatch.
                     case "Regex":
+                        if (GetValue(profile) == null)
+                            continue;
+
                         if (ignoreCase)
                         {
                             if (Regex.IsMatch(GetValue(profile), searchValue, RegexOptions.IgnoreCase))
@@ -177,10 +180,12 @@ namespace Cyretix.DatabaseQuery
             {
                 //get the value
                 String value = GetValue(profile);
+                if (value == null)
+                    continue;
                 //check if the case should match
                 if (ignoreCase)
                 {
-                    // A null value throws here, unlike MissingData, which checks for null.
+                    // Null values were skipped above; MissingData lists them instead.
                     value = value.ToUpper();
                 }
 

@@ -166,11 +166,12 @@ namespace Cyretix.DatabaseQuery
 						{
 							try
 							{	
-								// Image.FromFile throws OutOfMemoryException for a file it cannot
-								// decode, so that counts as not found.
+								// Image.FromFile throws for a file that is gone and
+								// OutOfMemoryException for one it cannot decode; both count as not
+								// found.
 								image = System.Drawing.Image.FromFile(profile.FrontCover);
 							}
-							catch (OutOfMemoryException e1)
+							catch (Exception e1)
 							{
 								notfound = true;
 							}
@@ -183,7 +184,7 @@ namespace Cyretix.DatabaseQuery
 							{
 								image = System.Drawing.Image.FromFile(profile.BackCover);	
 							}
-							catch (OutOfMemoryException e1)
+							catch (Exception e1)
 							{
 								notfound = true;
 							}
@@ -291,6 +292,9 @@ namespace Cyretix.DatabaseQuery
 								retval.Profiles.Add(profile);
 							}
 						}
+
+						if (image != null)
+							image.Dispose();
 					}
 				}
 
@@ -378,10 +382,17 @@ namespace Cyretix.DatabaseQuery
 										fieldvalues.Add(string.Format("Front Cover: {0}x{1} ({2:0,0} bytes)", image.Width, image.Height, file.Length));
 									else
 									{
-										FileInfo file2 = new System.IO.FileInfo(profile.BackCover);
-										System.Drawing.Image image2 = System.Drawing.Image.FromFile(profile.BackCover);
+										try
+										{
+											FileInfo file2 = new System.IO.FileInfo(profile.BackCover);
+											System.Drawing.Image image2 = System.Drawing.Image.FromFile(profile.BackCover);
 
-										fieldvalues.Add(string.Format("Front Cover: {0}x{1} ({2:0,0} bytes); Back Cover: {3}x{4} ({5:0,0} bytes)", image.Width, image.Height, file.Length, image2.Width, image2.Height, file2.Length));
+											fieldvalues.Add(string.Format("Front Cover: {0}x{1} ({2:0,0} bytes); Back Cover: {3}x{4} ({5:0,0} bytes)", image.Width, image.Height, file.Length, image2.Width, image2.Height, file2.Length));
+										}
+										catch (Exception)
+										{
+											fieldvalues.Add(string.Format("Front Cover: {0}x{1} ({2:0,0} bytes)", image.Width, image.Height, file.Length));
+										}
 									}
 
 									retval.FieldValues.Add(fieldvalues);

@@ -78,8 +78,9 @@ namespace Cyretix.DatabaseQuery
                 // Assumes Location and Slot each hold at least DiscCount entries.
                 for (int index = 0; index < profile.DiscCount; index++)
                 {
-                    bool locationMatch = CheckValues(profile.Location[index], opLocation, locationText, ignoreCase);
-                    bool slotMatch = CheckValues(profile.Slot[index], opSlot, slotText, ignoreCase);
+                    // An ignored condition passes under "And" and fails under "Or".
+                    bool locationMatch = (opLocation == "Ignore") ? locationlogic == "And" : CheckValues(profile.Location[index], opLocation, locationText, ignoreCase);
+                    bool slotMatch = (opSlot == "Ignore") ? locationlogic == "And" : CheckValues(profile.Slot[index], opSlot, slotText, ignoreCase);
                     // Only "And" and "Or" give a match; any other joiner value matches nothing.
                     if ((locationlogic == "And" && locationMatch && slotMatch) || (locationlogic == "Or" && (locationMatch || slotMatch)))
                     {
@@ -130,15 +131,15 @@ namespace Cyretix.DatabaseQuery
                         if (ignoreCase)
                         {
                             // Regex.Match searches anywhere in the value unless the pattern has
-                            // anchors. An invalid pattern throws ArgumentException, and a null
-                            // value throws ArgumentNullException.
-                            Match containsMatch = Regex.Match(profileValue, searchValue, RegexOptions.IgnoreCase);
+                            // anchors. An invalid pattern throws ArgumentException; a null
+                            // value is matched as empty text.
+                            Match containsMatch = Regex.Match(profileValue ?? string.Empty, searchValue, RegexOptions.IgnoreCase);
                             if (containsMatch.Success)
                             { return true; }
                         }
                         else
                         {
-                            Match containsMatch = Regex.Match(profileValue, searchValue);
+                            Match containsMatch = Regex.Match(profileValue ?? string.Empty, searchValue);
                             if (containsMatch.Success)
                             { return true; }
                         }

@@ -143,10 +143,9 @@ namespace Cyretix.DatabaseQuery {
 
             ratingSystemLocalitySorted.Sort();
 
-            int maxIndex = 0;
+            int maxIndex = -1;
             // Every entry here has a count above zero, so maxIndex ends up as the last entry. If
-            // the list is empty it stays 0, and the loop below would then read an item that is not
-            // there.
+            // the list is empty it stays -1, and the loop below then adds no rows.
             for ( int i = ratingSystemLocalitySorted.Count - 1; i >= 0; i-- ) {
                 string[] parts = ratingSystemLocalitySorted[i].Split(new Char[] { '~' });
                 int localityIndex = Int32.Parse(parts[2]);

@@ -309,10 +309,12 @@ namespace Cyretix.DatabaseQuery
                 }
             }
 
-            // The last member of a run that reaches the end is added to Profiles but gets no
-            // FieldValues row.
+            // The last member of a run that reaches the end is added here.
             if (previousUp)
             {
+                List<String> fieldValue = new List<string>();
+                fieldValue.Add(GetValue(previousProfile));
+                results.FieldValues.Add(fieldValue);
                 results.Profiles.Add(previousProfile);
             }
 
@@ -332,9 +334,8 @@ namespace Cyretix.DatabaseQuery
 
             foreach (Profile profile in profiles.FilteredProfiles())
             {
-                // Compares the raw SortTitle, not GetValue, so a null SortTitle throws in
-                // case-insensitive mode.
-                if (((!ignoreCase) && (profile.SortTitle != profile.TitleNoArticle)) || ((ignoreCase) && (profile.SortTitle.ToUpper() != profile.TitleNoArticle.ToUpper())))
+                // Case-insensitive mode compares GetValue, so a null SortTitle counts as empty.
+                if (((!ignoreCase) && (profile.SortTitle != profile.TitleNoArticle)) || ((ignoreCase) && (GetValue(profile).ToUpper() != profile.TitleNoArticle.ToUpper())))
                 {
                     List<String> fieldValue = new List<string>();
                     fieldValue.Add(profile.SortTitle);
@@ -368,7 +369,7 @@ namespace Cyretix.DatabaseQuery
                 {
                     // The trailing space stops "A" from matching words like "Apple"; a title that
                     // matches several articles is listed once per match.
-                    if (profile.SortTitle.ToUpper().StartsWith(article.ToUpper() + " "))
+                    if (GetValue(profile).ToUpper().StartsWith(article.ToUpper() + " "))
                     {
                         List<String> fieldValue = new List<string>();
                         fieldValue.Add(profile.SortTitle);

@@ -128,6 +128,9 @@ namespace Cyretix.DatabaseQuery
                             }
                             break;
                         case "Regex":
+                            // Null fields never match a "Regex" search.
+                            if (fieldValues[i] == null)
+                                break;
                             if (ignoreCase)
                             {
                                 // The user text is the pattern itself. A pattern that does not

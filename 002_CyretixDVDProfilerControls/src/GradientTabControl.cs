@@ -1272,6 +1272,7 @@ namespace Cyretix.DVDProfilerControls
 		/// </summary>
 		protected override void OnResize(EventArgs e)
 		{
+			base.OnResize(e);
 
 			CalculateTabPositions();
 

@@ -479,12 +479,14 @@ namespace Cyretix.DVDProfilerControls {
         /// </summary>
         private void checkAllChildrenMenu_Click(object sender, EventArgs e)
         {
-            SetChecked(SelectedNode.Nodes, true);
+            if (SelectedNode != null)
+                SetChecked(SelectedNode.Nodes, true);
         }
 
         private void checkImmediateChildren_Click(object sender, EventArgs e)
         {
-            SetChecked(SelectedNode.Nodes, false);
+            if (SelectedNode != null)
+                SetChecked(SelectedNode.Nodes, false);
         }
 
         private void uncheckThisMenu_Click(object sender, EventArgs e)
@@ -499,12 +501,14 @@ namespace Cyretix.DVDProfilerControls {
 
         private void uncheckAllChildrenMenu_Click(object sender, EventArgs e)
         {
-            SetUnchecked(SelectedNode.Nodes, true);
+            if (SelectedNode != null)
+                SetUnchecked(SelectedNode.Nodes, true);
         }
 
         private void uncheckImmediateChildren_Click(object sender, EventArgs e)
         {
-            SetUnchecked(SelectedNode.Nodes, false);
+            if (SelectedNode != null)
+                SetUnchecked(SelectedNode.Nodes, false);
         }
 
         private void clearThisMenu_Click(object sender, EventArgs e)
@@ -519,12 +523,14 @@ namespace Cyretix.DVDProfilerControls {
 
         private void clearAllChildrenMenu_Click(object sender, EventArgs e)
         {
-            SetIndeterminate(SelectedNode.Nodes, true);
+            if (SelectedNode != null)
+                SetIndeterminate(SelectedNode.Nodes, true);
         }
 
         private void clearImmediateChildren_Click(object sender, EventArgs e)
         {
-            SetIndeterminate(SelectedNode.Nodes, false);
+            if (SelectedNode != null)
+                SetIndeterminate(SelectedNode.Nodes, false);
         }
 
         protected override void Dispose(bool disposing)

@@ -20,6 +20,10 @@ namespace Cyretix.DatabaseQuery.Tests
                 Assert.Equal("b", tree.Nodes["a"].Nodes["a/b"].Text);
                 Assert.Empty(tree.CheckedTags);
 
+                // Check > All Children from the menu with no node chosen
+                ((ToolStripMenuItem)tree.ContextMenuStrip.Items[0]).DropDownItems[2].PerformClick();
+                Assert.Empty(tree.CheckedTags);
+
                 tree.SetChecked("a", false);
                 Assert.Equal(new[] { "a" }, tree.CheckedTags);
 

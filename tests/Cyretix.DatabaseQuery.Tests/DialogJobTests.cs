@@ -239,6 +239,26 @@ namespace Cyretix.DatabaseQuery.Tests
         }
 
         [Fact]
+        public void OptionsStaysOpenWhenThePopupDelayIsNotANumber()
+        {
+            using (var session = new PluginSession(TestCollection.Sample()))
+            {
+                Func<bool> told = null;
+                Options(session, options =>
+                {
+                    TextBox delay = PluginSession.Field<TextBox>(options, "txtPopupDelay");
+                    delay.Text = "soon";
+                    told = PluginSession.AnswerMessageBox("OK");
+                    PluginSession.Field<Button>(options, "btnOK").PerformClick();
+                    Assert.Equal(DialogResult.None, options.DialogResult);
+                    delay.Text = "2";
+                });
+                Assert.True(told());
+                Assert.Equal(2000, Settings.Default.PopupDelay);
+            }
+        }
+
+        [Fact]
         public void OptionsWordListEditedAndSavedThenReset()
         {
             using (var session = new PluginSession(TestCollection.Sample()))

@@ -34,6 +34,8 @@ namespace Cyretix.DatabaseQuery.Tests
                 Func<bool> canceled = PluginSession.AnswerMessageBox("OK");
                 PluginSession.Field<Button>(session.Window, "btnBegin").PerformClick();
                 PluginSession.Field<Button>(session.Window, "btnCancel").PerformClick();
+                // Begin waits for the load to end
+                Assert.False(PluginSession.Field<Button>(session.Window, "btnBegin").Enabled);
                 PluginSession.Pump(canceled);
 
                 Assert.False(session.Window.ProfilesLoaded);

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -54,6 +56,123 @@ namespace Cyretix.DatabaseQuery.Tests
             Assert.Equal(new[] { "1", "2", "3" }, Ids(results));
         }
 
+        [Fact]
+        public void StudioCustomQueryFindsANameWithPatternCharacters()
+        {
+            Profiles profiles = Load(Dvd("1", "<Studio>A+B Films</Studio>") + Dvd("2", "<Studio>AB Films</Studio>"));
+            QueryResults results = Run(profiles, Query(General, "Studios", "<custom query>"), "Contains", "A+B Films", "false");
+            Assert.Equal(new[] { "1" }, Ids(results));
+        }
+
+        #endregion
+
+        #region Conditions left on Ignore
+
+        // Running times 90 and 120 minutes, SRPs 10 and 20, releases in 2001 and 2010
+        private static readonly string Measured =
+            Dvd("1", "", "Runtime='90' SRP='10' SRPCurrency='8' ReleaseDate='2001-06-01'") +
+            Dvd("2", "", "Runtime='120' SRP='20' SRPCurrency='8' ReleaseDate='2010-06-01'");
+
+        [Theory]
+        [InlineData("Running Time", "100")]
+        [InlineData("SRP", "15")]
+        [InlineData("DVD Release Date", "2005-01-01")]
+        public void AnIgnoredConditionLeavesTheOtherOneToDecide(string field, string value)
+        {
+            Profiles profiles = Load(Measured);
+            PredefinedQuery query = Query(General, field, "<custom query>");
+            Assert.Equal(new[] { "2" }, Ids(Run(profiles, query, "", "Ignore", "", "And", "Greater than", value)));
+            Assert.Equal(new[] { "2" }, Ids(Run(profiles, query, "", "Greater than", value, "Or", "Ignore", "")));
+        }
+
+        [Fact]
+        public void IndividualGenreWithOrFindsTheChosenGenreOnly()
+        {
+            Profiles profiles = Load(Dvd("1", "<Genre>Drama</Genre>") + Dvd("2", "<Genre>Comedy</Genre>"));
+            QueryResults results = Run(profiles, Query(General, "Genres", "Individual genre"),
+                "", "Equals", "Drama", "Ignore", "None", "Ignore", "None", "Ignore", "None", "Ignore", "None", "Or");
+            Assert.Equal(new[] { "1" }, Ids(results));
+        }
+
+        #endregion
+
+        #region Counts and the lists they link to
+
+        [Fact]
+        public void PercentWatchedByOneViewerCountsThatViewersViewingsAsItsListDoes()
+        {
+            // Ann watched 1 twice; 2 once, as did Bob
+            Profiles profiles = Load(Dvd("1", Watched("Ann") + Watched("Ann")) + Dvd("2", Watched("Ann") + Watched("Bob")) + Dvd("3", ""));
+            QueryResults percent = Run(profiles, Query(Tabs.Other, "Watched", "Percent watched"), "Ann Lee", "2", "");
+
+            Assert.Equal(new[] { "Watched", "1", "33.3%" }, percent.FieldValues[0]);
+            Assert.Equal(new[] { "1" }, Ids(Run(profiles, percent.LinkPredefinedQuery, percent.LinkParameters[0].ToArray())));
+        }
+
+        [Fact]
+        public void DecadesLeaveProfilesWithNoProductionYearOutOfThePercentages()
+        {
+            Profiles profiles = Load(Dvd("1", "", "ProductionYear='1995'") + Dvd("2", "", "ProductionYear='2005'") + Dvd("3", ""));
+            QueryResults results = Run(profiles, Query(General, "Production Year", "Count profiles by decades"));
+            Assert.Equal(new[] { "1990's 1 50.0%", "2000's 1 50.0%" },
+                results.FieldValues.Where(r => r[1] != "0").Select(r => string.Join(" ", r)));
+        }
+
+        [Fact]
+        public void AMonthOfEveryYearListsTheDatesThatItsCountHas()
+        {
+            // 2 has no release date
+            Profiles profiles = Load(Dvd("1", "", "ReleaseDate='2001-12-15'") + Dvd("2", ""));
+            QueryResults months = Run(profiles, Query(General, "DVD Release Date", "Count profiles by release month"), "0");
+            int december = months.FieldValues.FindIndex(r => r[0] == "December");
+
+            Assert.Equal("1", months.FieldValues[december][1]);
+            Assert.Equal(new[] { "1" }, Ids(Run(profiles, months.LinkPredefinedQuery, months.LinkParameters[december].ToArray())));
+        }
+
+        [Fact]
+        public void RatingSystemCountForALocalityWithNoProfilesIsEmpty()
+        {
+            Profiles profiles = Load(Dvd("1", "", "RatingSystem='MPAA' Rating='PG'"));
+            Assert.Empty(Run(profiles, Query(General, "Rating System", "Count profiles by rating system"), "Germany").FieldValues);
+        }
+
+        #endregion
+
+        #region Numbers and titles
+
+        [Fact]
+        public void CollectionNumberGapsPassOverANumberWithLetters()
+        {
+            Profiles profiles = Load(Dvd("1", "", "CollectionNumber='1'") + Dvd("2", "", "CollectionNumber='4'") + Dvd("3", "", "CollectionNumber='B7'"));
+            QueryResults results = Run(profiles, Query(Tabs.PersonalInformation, "Collection Number", "Find gaps"));
+            Assert.Equal("2 - 3", Assert.Single(results.FieldValues)[0]);
+        }
+
+        [Fact]
+        public void DuplicateSortTitlesEachHaveTheirRow()
+        {
+            Profiles profiles = Load(Dvd("1", "", "Title='Same'") + Dvd("2", "", "Title='Other'") + Dvd("3", "", "Title='Same'"));
+            QueryResults results = Run(profiles, Query(General, "Sort Title", "Find duplicate titles"));
+            Assert.Equal(new[] { "1", "3" }, Ids(results).OrderBy(id => id));
+            Assert.Equal(new[] { "Same", "Same" }, results.FieldValues.Select(r => r[0]));
+        }
+
+        [Fact]
+        public void CoverSizeQueryLeavesOutACoverFileThatIsGone()
+        {
+            Profiles profiles = TestCollection.Load(TestCollection.Sample(), false);
+            List<Profile> covered = profiles.FilteredProfiles().Cast<Profile>().Where(p => p.FrontCover != "").ToList();
+            File.Delete(covered[0].FrontCover);
+
+            PredefinedQuery query = Query(Tabs.CoverScans, "Cover Scans", "<custom query>");
+            query.RunParameters = new List<string> { "Front Cover", "Greater than", "0", "And", "Ignore", "" };
+            QueryResults results = query.RunQueryProgress(ref profiles, query,
+                new BackgroundWorker { WorkerReportsProgress = true }, new DoWorkEventArgs(null));
+
+            Assert.Equal(covered.Skip(1).Select(p => p.ProfileID), Ids(results));
+        }
+
         #endregion
 
         #region Discs
@@ -102,6 +221,12 @@ namespace Cyretix.DatabaseQuery.Tests
         {
             return "<Profile ID='" + id + "' CollectionType='Owned' Media='DVD' " + attributes + ">" +
                 children + "</Profile>";
+        }
+
+        /// <summary>A watched event of the viewer, whose last name is Lee.</summary>
+        private static string Watched(string firstName)
+        {
+            return "<Event Type='Watched' First='" + firstName + "' Last='Lee' Time='2020-01-01' />";
         }
 
         /// <summary>The profiles as loaded, with the query window's first filters: every profile shown.</summary>

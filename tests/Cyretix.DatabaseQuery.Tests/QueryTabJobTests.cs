@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Cyretix.DatabaseQuery.Properties;
 using HostStandIn;
 using Xunit;
 
@@ -272,9 +273,13 @@ namespace Cyretix.DatabaseQuery.Tests
                 List<string> found = null;
                 Func<bool> chosen = PluginSession.WhenShown<FindPerson>(dialog =>
                 {
+                    ListBox list = PluginSession.Field<ListBox>(dialog, "lstResults");
+                    PluginSession.Field<TextBox>(dialog, "txtSearch").Text = "holm(";
+                    PluginSession.Field<Button>(dialog, "btnFind").PerformClick();
+                    Assert.Equal(new[] { "No matches found." }, list.Items.Cast<string>());
+
                     PluginSession.Field<TextBox>(dialog, "txtSearch").Text = "holm|berg";
                     PluginSession.Field<Button>(dialog, "btnFind").PerformClick();
-                    ListBox list = PluginSession.Field<ListBox>(dialog, "lstResults");
                     found = list.Items.Cast<string>().ToList();
                     list.SelectedIndex = found.FindIndex(s => s.Contains("Holm"));
                     PluginSession.Field<Button>(dialog, "btnOK").PerformClick();
@@ -353,6 +358,8 @@ namespace Cyretix.DatabaseQuery.Tests
         {
             using (var session = new PluginSession(TestCollection.Sample()))
             {
+                // No delay at all, which Options allows
+                Settings.Default.PopupDelay = 0;
                 session.Begin(false);
                 QueryControl queryControl = HarborTitles(session);
                 DataGridView grid = queryControl.Grid;

@@ -1,5 +1,3 @@
-using System.Runtime.InteropServices;
-
 namespace Cyretix.DatabaseQuery
 {
     /// <summary>
@@ -10,13 +8,5 @@ namespace Cyretix.DatabaseQuery
         DiscID,
         Manual,
         UPC
-    }
-
-    [ComVisible(false)]
-    public enum PersonType
-    {
-        Cast,
-        Crew,
-        CastandCrew
     }
 }

@@ -2113,9 +2113,9 @@ namespace Cyretix.DatabaseQuery
             // cell holding "<UseAlternate>" switches every later value to the alternate query. The
             // marker itself is never passed on as a parameter.
             results.LinkPredefinedQuery.RunParameters.Clear();
-            if (results.LinkAlternatePredefineDefinedQuery != null && results.LinkAlternatePredefineDefinedQuery.RunParameters != null)
+            if (results.LinkAlternatePredefinedQuery != null && results.LinkAlternatePredefinedQuery.RunParameters != null)
             {
-                results.LinkAlternatePredefineDefinedQuery.RunParameters.Clear();
+                results.LinkAlternatePredefinedQuery.RunParameters.Clear();
             }
             foreach (DataGridViewColumn dgc in dataGridView1.Columns)
             {
@@ -2129,8 +2129,8 @@ namespace Cyretix.DatabaseQuery
                     }
                     else if (useAlternate)
                     {
-                        if (results.LinkAlternatePredefineDefinedQuery != null && results.LinkAlternatePredefineDefinedQuery.QueryParameters != null && results.LinkAlternatePredefineDefinedQuery.QueryParameters.Count > 0)
-                            results.LinkAlternatePredefineDefinedQuery.RunParameters.Add(cellValue);
+                        if (results.LinkAlternatePredefinedQuery != null && results.LinkAlternatePredefinedQuery.QueryParameters != null && results.LinkAlternatePredefinedQuery.QueryParameters.Count > 0)
+                            results.LinkAlternatePredefinedQuery.RunParameters.Add(cellValue);
                     }
                     else
                     {
@@ -2140,7 +2140,7 @@ namespace Cyretix.DatabaseQuery
             }
             PredefinedQuery query;
             if (useAlternate)
-                query = results.LinkAlternatePredefineDefinedQuery;
+                query = results.LinkAlternatePredefinedQuery;
             else
                 query = results.LinkPredefinedQuery;
             // The linked query is added to history and its parameters are shown, so Back returns

@@ -67,7 +67,7 @@ namespace Cyretix.DatabaseQuery
         }
 
         private PredefinedQuery _linkAlternatePredefinedQuery;
-        public PredefinedQuery LinkAlternatePredefineDefinedQuery
+        public PredefinedQuery LinkAlternatePredefinedQuery
         {
             get
             {

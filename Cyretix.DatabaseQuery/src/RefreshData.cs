@@ -162,14 +162,14 @@ namespace Cyretix.DatabaseQuery
             DVDProfilerAPI.GetCollectionFilter();
             // These lookup collections are shared by every new profile built in this pass and then
             // handed to AddProfile along with it.
-            List<string> regions = new List<string>();
-            List<string> storage = new List<string>();
-            SortedDictionary<string, Person> directors = new SortedDictionary<string, Person>();
+            List<string> tags = new List<string>();
+            List<string> purchasePlaces = new List<string>();
             SortedDictionary<string, Person> cast = new SortedDictionary<string, Person>();
             SortedDictionary<string, Person> crew = new SortedDictionary<string, Person>();
-            List<string> ratingsTypes = new List<string>();
-            List<string> ratings = new List<string>();
-            List<string> resolutions = new List<string>();
+            SortedDictionary<string, Person> users = new SortedDictionary<string, Person>();
+            List<string> studios = new List<string>();
+            List<string> aspectRatios = new List<string>();
+            List<string> mediaTypes = new List<string>();
 
             this.Cursor = Cursors.WaitCursor;
 
@@ -188,13 +188,13 @@ namespace Cyretix.DatabaseQuery
                     // left as they are.
                     DVDProfilerAPI.DVDByProfileID(out dvdInfo, profileID, -1, -1);
                     Profile profile = new Profile(DVDProfilerAPI, dvdInfo, 
-                        regions, storage, 
-                        directors, cast, crew, ratingsTypes, ratings, resolutions);
+                        tags, purchasePlaces, 
+                        cast, crew, users, studios, aspectRatios, mediaTypes);
                     // Parent must be set before the profile joins the list.
                     profile.Parent = this.profiles;
                     this.profiles.AddProfile(profile, 
-                        regions, storage, 
-                        directors, cast, crew, ratingsTypes, ratings, resolutions);
+                        tags, purchasePlaces, 
+                        cast, crew, users, studios, aspectRatios, mediaTypes);
 
                     this.listBox1.Items.Add("Added: " + profile.Title);
                     this.foundNew++;

@@ -113,27 +113,26 @@ namespace Cyretix.DatabaseQuery
                     //add disc events
                     if (dvd.GetEventCount() > 0)
                     {
-                        String eventType;
-                        String person;
-                        int datePrecision;
+                        String firstName;
+                        String lastName;
+                        int eventType;
                         DateTime date;
                         String note;
 
-                        // Every event is kept for the watch history. A pair of event type and
-                        // person is added to the shared users dictionary once, keyed as "type
-                        // person".
+                        // Every event is kept for the watch history. Each person is added to the
+                        // shared users dictionary once, keyed as "first last".
                         for (int g = 0; g < dvd.GetEventCount(); g++)
                         {
-                            dvd.GetEventByIndex(g, out eventType, out person, out datePrecision, out date, out note);
-                            DiscEvents.Add(new DiscEvent(eventType, person, datePrecision, date, note));
+                            dvd.GetEventByIndex(g, out firstName, out lastName, out eventType, out date, out note);
+                            DiscEvents.Add(new DiscEvent(firstName, lastName, eventType, date, note));
 
                             //Add "Last Watched By" field
-                            string user = eventType + " " + person;
+                            string user = firstName + " " + lastName;
                             if (!users.ContainsKey(user))
                             {
                                 users.Add(user, new Person(PersonType.Cast,
-                                    0, eventType == null ? String.Empty : eventType,
-                                    String.Empty, person == null ? String.Empty : person, 0, String.Empty,
+                                    0, firstName == null ? String.Empty : firstName,
+                                    String.Empty, lastName == null ? String.Empty : lastName, 0, String.Empty,
                                     String.Empty, false, false, 0, 0,
                                     null, null));
                             }
@@ -154,17 +153,17 @@ namespace Cyretix.DatabaseQuery
 
                 CaseType = dvd.GetCaseID();
 
-                bool a;
-                bool b;
-                bool c;
+                bool dvdMedia;
+                bool hdDvdMedia;
+                bool bluRayMedia;
 
-                dvd.GetMediaTypes(out a, out b, out c);
-                MediaTypeDVD = a;
-                MediaTypeHDDVD = b;
-                MediaTypeBluRay = c;
+                dvd.GetMediaTypes(out dvdMedia, out hdDvdMedia, out bluRayMedia);
+                MediaTypeDVD = dvdMedia;
+                MediaTypeHDDVD = hdDvdMedia;
+                MediaTypeBluRay = bluRayMedia;
 
                 // A custom media type is read only when none of the three standard flags is set.
-                if (!a && !b && !c)
+                if (!dvdMedia && !hdDvdMedia && !bluRayMedia)
                 {
                     dvd.GetCustomMediaType(out _customMediaTypeName);
                     // A missing custom name is replaced so that display and the shared media type

@@ -238,14 +238,14 @@ namespace Cyretix.DatabaseQuery
             // unused and is skipped.
             for (int i = 4; i <= 13; i++)
             {
-                string ctName;
-                bool qtyd, vsem, uq;
-                dvdProfilerAPI.GetCustomCollectionCategoryInfo(i, out ctName, out qtyd, out vsem, out uq);
-                if (!String.IsNullOrEmpty(ctName))
+                string name;
+                bool includeInOwned, trackCollectionNumbers, trackPurchaseInfo;
+                dvdProfilerAPI.GetCustomCollectionCategoryInfo(i, out name, out includeInOwned, out trackCollectionNumbers, out trackPurchaseInfo);
+                if (!String.IsNullOrEmpty(name))
                 {
-                    CollectionTypeData.Add(ctName);
+                    CollectionTypeData.Add(name);
                     CollectionTypeCompleteData.Add(new CollectionType(
-                                                       i, ctName, qtyd, vsem, uq));
+                                                       i, name, includeInOwned, trackCollectionNumbers, trackPurchaseInfo));
                 }
             }
             #endregion

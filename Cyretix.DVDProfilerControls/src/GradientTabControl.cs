@@ -86,7 +86,7 @@ namespace Cyretix.DVDProfilerControls
 
 		private GradientTabPage prevMouseOverTab;
 
-		private TabPageChangedHandler b;
+		private TabPageChangedHandler tabPageSelectionChanged;
 
 		#endregion
 
@@ -243,8 +243,8 @@ namespace Cyretix.DVDProfilerControls
 		/// <param name="e">A <see cref="TabPageChangedEventArgs" /> containing event data.</param>
 		protected virtual void OnTabPageChanged(TabPageChangedEventArgs e)
 		{
-			if (b != null)
-				b(e);
+			if (tabPageSelectionChanged != null)
+				tabPageSelectionChanged(e);
 		}
 
 		/// <summary>
@@ -620,12 +620,12 @@ namespace Cyretix.DVDProfilerControls
 			add
 			{
 				lock (this)
-					b += value;
+					tabPageSelectionChanged += value;
 			}
 			remove
 			{
 				lock (this)
-					b -= value;
+					tabPageSelectionChanged -= value;
 			}
 		}
 

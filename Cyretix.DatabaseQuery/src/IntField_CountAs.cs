@@ -27,7 +27,7 @@ namespace Cyretix.DatabaseQuery
         public IntField_CountAs() : base()
         {
             // count the profiles by count as value
-            PredefinedQueries.Add(new PredefinedQuery(this.FieldName, "Count profiles by count as value", "Get a count of profiles broken down by count as value.", null, new RunQueryDelegate(this.BreakdownByDiscCount)));
+            PredefinedQueries.Add(new PredefinedQuery(this.FieldName, "Count profiles by count as value", "Get a count of profiles broken down by count as value.", null, new RunQueryDelegate(this.BreakdownByCountAs)));
             
             // possible field operators
             List<string> possibleOperators = new List<string>() { "Equals", "Greater than", "Greater than or equal to", "Less than", "Less than or equal to", "Not equal to" };
@@ -56,7 +56,7 @@ namespace Cyretix.DatabaseQuery
         /// <param name="profiles"></param>
         /// <param name="query"></param>
         /// <returns></returns>
-        public QueryResults BreakdownByDiscCount(ref Profiles profiles, PredefinedQuery query)
+        public QueryResults BreakdownByCountAs(ref Profiles profiles, PredefinedQuery query)
         {
             List<string> headers = new List<string>();
             headers.Add(this.FieldName);

@@ -341,11 +341,11 @@ namespace Cyretix.DatabaseQuery
             int GradientMid = ((((0xFF & GradientBottom >> 16) + (0xFF & GradientTop >> 16)) / 2) << 16) + //red
                               ((((0xFF & GradientBottom >> 8) + (0xFF & GradientTop >> 8)) / 2) << 8) + // green
                               (((0xFF & GradientBottom) + (0xFF & GradientTop)) / 2); //blue
-            Color cGradientTop = ConvertToColor(GradientBottom);
+            Color cGradientBegin = ConvertToColor(GradientBottom);
             Color cGradientMid = ConvertToColor(GradientMid);
-            Color cGradientBottom = ConvertToColor(GradientTop);
+            Color cGradientEnd = ConvertToColor(GradientTop);
 
-            MyProfessionalColorTable colorTable = new MyProfessionalColorTable(cGradientTop, cGradientMid, cGradientBottom);
+            MyProfessionalColorTable colorTable = new MyProfessionalColorTable(cGradientBegin, cGradientMid, cGradientEnd);
             queryToolStrip.Renderer = new ToolStripProfessionalRenderer(colorTable);
             // Page 0 has no query control, so Find returns nothing there and it is skipped.
             foreach (int i in Enum.GetValues(typeof(Tabs)))
@@ -714,7 +714,7 @@ namespace Cyretix.DatabaseQuery
             int nTotalDiscCountAllProfiles = 0;
             int nTotalRunningTime = 0;
             int nTotalRunningTimeAllProfiles = 0;
-            int nTotalCollectionType = 0;
+            int nTotalOrphanedProfiles = 0;
             double dTotalSRP = 0;
             double dTotalSalePrice = 0;
             double dTotalSRPAllProfiles = 0;
@@ -733,7 +733,7 @@ namespace Cyretix.DatabaseQuery
             // Both lists keep the 10 most recent distinct dates. Several titles on the same date
             // share one entry.
             const int Top = 10;
-            TopX tsSRP = new TopX(Top);
+            TopX tsLastWatched = new TopX(Top);
             TopX tsPurchaseDate = new TopX(Top);
 
             // sum the disc counts, running times and prices for the entire collection and for the filtered profiles
@@ -753,7 +753,7 @@ namespace Cyretix.DatabaseQuery
                 // CollectionType 0 is counted as orphaned across the whole collection only; there
                 // is no filtered column for it.
                 if (p.CollectionType == 0)
-                    nTotalCollectionType++;
+                    nTotalOrphanedProfiles++;
                 if (cboWatched.SelectedItem.Equals("All"))
                     nTotalRunningTimeAllProfiles += p.RunningTime;
                 else if (cboWatched.SelectedItem.Equals("Unwatched"))
@@ -807,10 +807,9 @@ namespace Cyretix.DatabaseQuery
                         title = p.Title;
                     if (Cyretix.DatabaseQuery.Properties.Settings.Default.TreatWishlistAsOwned)
                     {
-                        // tsSRP holds last-watched dates here, not prices. With
-                        // TreatWishlistAsOwned every filtered profile goes into both lists.
+                        // With TreatWishlistAsOwned every filtered profile goes into both lists.
                         tsPurchaseDate.Add(p.PurchaseDate, title);
-                        tsSRP.Add(p.DiscEvents.LastWatchedDate(), title);
+                        tsLastWatched.Add(p.DiscEvents.LastWatchedDate(), title);
                     }
                     else
                     {
@@ -824,7 +823,7 @@ namespace Cyretix.DatabaseQuery
                         if (!bWishlist)
                             tsPurchaseDate.Add(p.PurchaseDate, title); // ie. not wishlist add this
                         if (!bOrdered && !bWishlist)
-                            tsSRP.Add(p.DiscEvents.LastWatchedDate(), title); // ie. owned, add this
+                            tsLastWatched.Add(p.DiscEvents.LastWatchedDate(), title); // ie. owned, add this
                     }
                 }
             }
@@ -839,8 +838,8 @@ namespace Cyretix.DatabaseQuery
             lblBoxsetTotal.Text = nTotalBoxsetProfiles.ToString();
             lblChild.Text = nFilteredChildProfiles.ToString();
             lblChildTotal.Text = nTotalChildProfiles.ToString();
-            lblOrphanedTotal.Text = nTotalCollectionType.ToString();
-            if (nTotalCollectionType > 0)
+            lblOrphanedTotal.Text = nTotalOrphanedProfiles.ToString();
+            if (nTotalOrphanedProfiles > 0)
                 lblTitleOrphanedProfiles.ForeColor = Color.Red;
             else
                 lblTitleOrphanedProfiles.ForeColor = Color.Black;
@@ -912,7 +911,7 @@ namespace Cyretix.DatabaseQuery
             lblRecentPurchasesTitles.Location = new Point(lblRecentPurchasesDates.Right, lblRecentPurchasesDates.Top);
             sbDates = new StringBuilder();
             sbTitles = new StringBuilder();
-            foreach (TopXData top in tsSRP.Values)
+            foreach (TopXData top in tsLastWatched.Values)
             {
                 for (int i = 0; i < top.Titles.Count; i++)
                 {

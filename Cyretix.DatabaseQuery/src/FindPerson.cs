@@ -62,10 +62,10 @@ namespace Cyretix.DatabaseQuery
             profiles = _profiles;
 
             // Interface colour indices 1 and 2 feed the top and bottom of the gradient.
-            int c = DVDProfilerAPI.GetInterfaceColor(1); //clrTop
-            int c2 = DVDProfilerAPI.GetInterfaceColor(2); //clrBottom
-            gradientPanel1.ColorTop = ConvertToColor(c);
-            gradientPanel1.ColorBottom = ConvertToColor(c2);
+            int colorTop = DVDProfilerAPI.GetInterfaceColor(1);
+            int colorBottom = DVDProfilerAPI.GetInterfaceColor(2);
+            gradientPanel1.ColorTop = ConvertToColor(colorTop);
+            gradientPanel1.ColorBottom = ConvertToColor(colorBottom);
 
             this.Font = font;
         }
@@ -161,9 +161,9 @@ namespace Cyretix.DatabaseQuery
                 // Check the string against the formatted pattern: [first]%s[middle]%s[last]%s[birthyear]%s - [type]%s
                 //   where: [type] = Cast or Crew
 
-                System.Drawing.Color brown = Color.FromArgb(0, 0, 144);
-                System.Drawing.Color purple = Color.FromArgb(144, 0, 0);
-                System.Drawing.Color olive = Color.FromArgb(0, 144, 0);
+                System.Drawing.Color firstNameColor = Color.FromArgb(0, 0, 144);
+                System.Drawing.Color middleNameColor = Color.FromArgb(144, 0, 0);
+                System.Drawing.Color lastNameColor = Color.FromArgb(0, 144, 0);
                 string firstName;
                 string middleName;
                 string lastName;
@@ -193,17 +193,17 @@ namespace Cyretix.DatabaseQuery
                 lstResults.ItemHeight = fn.Height != 0 ? fn.Height : mn.Height != 0 ? mn.Height : ln.Height;
                 if (Cyretix.DatabaseQuery.Properties.Settings.Default.LastNameFirst)
                 {
-                    TextRenderer.DrawText(e.Graphics, lastName, e.Font, e.Bounds, olive, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                    TextRenderer.DrawText(e.Graphics, lastName, e.Font, e.Bounds, lastNameColor, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
                     // The x offsets are measured from zero rather than from e.Bounds.X.
-                    TextRenderer.DrawText(e.Graphics, firstName, e.Font, new Point(ln.Width, e.Bounds.Y), brown, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
-                    TextRenderer.DrawText(e.Graphics, middleName, e.Font, new Point(ln.Width + fn.Width, e.Bounds.Y), purple, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                    TextRenderer.DrawText(e.Graphics, firstName, e.Font, new Point(ln.Width, e.Bounds.Y), firstNameColor, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                    TextRenderer.DrawText(e.Graphics, middleName, e.Font, new Point(ln.Width + fn.Width, e.Bounds.Y), middleNameColor, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
                     TextRenderer.DrawText(e.Graphics, birthyear, e.Font, new Point(ln.Width + fn.Width + mn.Width, e.Bounds.Y), System.Drawing.Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
                 }
                 else
                 {
-                    TextRenderer.DrawText(e.Graphics, firstName, e.Font, e.Bounds, brown, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
-                    TextRenderer.DrawText(e.Graphics, middleName, e.Font, new Point(fn.Width, e.Bounds.Y), purple, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
-                    TextRenderer.DrawText(e.Graphics, lastName, e.Font, new Point(fn.Width + mn.Width, e.Bounds.Y), olive, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                    TextRenderer.DrawText(e.Graphics, firstName, e.Font, e.Bounds, firstNameColor, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                    TextRenderer.DrawText(e.Graphics, middleName, e.Font, new Point(fn.Width, e.Bounds.Y), middleNameColor, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                    TextRenderer.DrawText(e.Graphics, lastName, e.Font, new Point(fn.Width + mn.Width, e.Bounds.Y), lastNameColor, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
                     TextRenderer.DrawText(e.Graphics, birthyear, e.Font, new Point(fn.Width + mn.Width + ln.Width, e.Bounds.Y), System.Drawing.Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
                 }
             }

@@ -1834,8 +1834,8 @@ namespace Cyretix.DatabaseQuery
                     if (m.Success)
                     {
                         Color firstColor = Color.FromArgb(0, 0, 144);
-                        Color lastColor = Color.FromArgb(144, 0, 0);
-                        Color middleColor = Color.FromArgb(0, 144, 0);
+                        Color middleColor = Color.FromArgb(144, 0, 0);
+                        Color lastColor = Color.FromArgb(0, 144, 0);
                         string middleName, firstName, lastName, birthYear;
                         if (Settings.Default.LastNameFirst)
                         {
@@ -1900,12 +1900,9 @@ namespace Cyretix.DatabaseQuery
                         }
                         else
                         {
-                            // The middle part is drawn in lastColor and the last part in
-                            // middleColor. That is how the code stands; the variable names do not
-                            // say which colour appears on screen.
                             DrawName(e, firstName, firstNameLoc, firstColor, Color.Blue, hasLink);
-                            DrawName(e, middleName, middleNameLoc, lastColor, Color.Blue, hasLink);
-                            DrawName(e, lastName, lastNameLoc, middleColor, Color.Blue, hasLink);
+                            DrawName(e, middleName, middleNameLoc, middleColor, Color.Blue, hasLink);
+                            DrawName(e, lastName, lastNameLoc, lastColor, Color.Blue, hasLink);
                             DrawName(e, birthYear, birthYearLoc, Color.Black, Color.Blue, hasLink);
                         }
                     }

@@ -49,9 +49,9 @@ namespace Cyretix.DatabaseQuery
             PredefinedQueries.Add(new PredefinedQuery(FieldName, "Count profiles by media company", "Get a count of profiles broken down by media company.", parameters2, new RunQueryDelegate(BreakdownByValue)));
 
             // FindIndividual reads RunParameters by position: 0 is this label, 1/2 the first
-            // operator and studio, 3 the first joiner, 4/5 the second operator and studio, 6 the
-            // second joiner, 7/8 the third operator and studio, 9 the evaluation order. Keep the
-            // list order in step with those indexes.
+            // operator and media company, 3 the first joiner, 4/5 the second operator and media
+            // company, 6 the second joiner, 7/8 the third operator and media company, 9 the
+            // evaluation order. Keep the list order in step with those indexes.
             QueryParameter parameter5 = new QueryParameter("Find all profiles where:", typeof(Empty), string.Empty, typeof(Empty), null, true);
             QueryParameter parameter6 = new QueryParameter("Media Company 1", typeof(ComboBox), "Ignore", typeof(string), new List<string>() { "Ignore", "Contains", "Equals", "Not equal to" }, true);
             QueryParameter parameter7 = new QueryParameter(string.Empty, typeof(DropDownCombo), "None", typeof(string), DataCollection.Values, false);
@@ -123,19 +123,19 @@ namespace Cyretix.DatabaseQuery
         }
 
         /// <summary>
-        /// Each slot is tested on its own with its own operator and studio, then the three results
-        /// are combined by the two joiners and the chosen grouping.
+        /// Each slot is tested on its own with its own operator and media company, then the three
+        /// results are combined by the two joiners and the chosen grouping.
         /// </summary>
         public QueryResults FindIndividual(ref Profiles profiles, PredefinedQuery query)
         {
             string comboOperator1 = query.RunParameters[1];
-            string studio = query.RunParameters[2];
+            string mediaCompany1 = query.RunParameters[2];
             string logic1 = query.RunParameters[3];
             string comboOperator2 = query.RunParameters[4];
-            string studio2 = query.RunParameters[5];
+            string mediaCompany2 = query.RunParameters[5];
             string logic2 = query.RunParameters[6];
             string comboOperator3 = query.RunParameters[7];
-            string studio3 = query.RunParameters[8];
+            string mediaCompany3 = query.RunParameters[8];
             string evaluationOrder = query.RunParameters[9];
 
             List<string> queryColumnNames = new List<string>();
@@ -157,14 +157,14 @@ namespace Cyretix.DatabaseQuery
                 {
                     if (comboOperator1 == "Equals")
                     {
-                        if (profile.MediaCompany1 == studio)
+                        if (profile.MediaCompany1 == mediaCompany1)
                         {
                             subMatch1 = true;
                         }
                     }
                     else if (comboOperator1 == "Not equal to")
                     {
-                        if (profile.MediaCompany1 != studio)
+                        if (profile.MediaCompany1 != mediaCompany1)
                         {
                             subMatch1 = true;
                         }
@@ -172,7 +172,7 @@ namespace Cyretix.DatabaseQuery
                     else if (comboOperator1 == "Contains")
                     {
                         // Contains here is case-sensitive.
-                        if (profile.MediaCompany1.Contains(studio))
+                        if (profile.MediaCompany1.Contains(mediaCompany1))
                         {
                             subMatch1 = true;
                         }
@@ -187,21 +187,21 @@ namespace Cyretix.DatabaseQuery
                 {
                     if (comboOperator2 == "Equals")
                     {
-                        if (profile.MediaCompany2 == studio2)
+                        if (profile.MediaCompany2 == mediaCompany2)
                         {
                             subMatch2 = true;
                         }
                     }
                     else if (comboOperator2 == "Not equal to")
                     {
-                        if (profile.MediaCompany2 != studio2)
+                        if (profile.MediaCompany2 != mediaCompany2)
                         {
                             subMatch2 = true;
                         }
                     }
                     else if (comboOperator2 == "Contains")
                     {
-                        if (profile.MediaCompany2.Contains(studio2))
+                        if (profile.MediaCompany2.Contains(mediaCompany2))
                         {
                             subMatch2 = true;
                         }
@@ -216,21 +216,21 @@ namespace Cyretix.DatabaseQuery
                 {
                     if (comboOperator3 == "Equals")
                     {
-                        if (profile.MediaCompany3 == studio3)
+                        if (profile.MediaCompany3 == mediaCompany3)
                         {
                             subMatch3 = true;
                         }
                     }
                     else if (comboOperator3 == "Not equal to")
                     {
-                        if (profile.MediaCompany3 != studio3)
+                        if (profile.MediaCompany3 != mediaCompany3)
                         {
                             subMatch3 = true;
                         }
                     }
                     else if (comboOperator3 == "Contains")
                     {
-                        if (profile.MediaCompany3.Contains(studio3))
+                        if (profile.MediaCompany3.Contains(mediaCompany3))
                         {
                             subMatch3 = true;
                         }

@@ -86,8 +86,8 @@ namespace Cyretix.DatabaseQuery
             // length and order.
             int[] profilestotals = new int[profiles.AllPurchasePlaces.Count];
             int[] srpcurrency = new int[profiles.AllPurchasePlaces.Count];
-            double[] moneySpent = new double[profiles.AllPurchasePlaces.Count];
-            double[] moneyTotal = new double[profiles.AllPurchasePlaces.Count];
+            double[] totalSRP = new double[profiles.AllPurchasePlaces.Count];
+            double[] totalPurchasePrice = new double[profiles.AllPurchasePlaces.Count];
 
             foreach (Profile profile in profiles.FilteredProfiles())
             {
@@ -104,8 +104,8 @@ namespace Cyretix.DatabaseQuery
                         // currencies are summed as if they were one.
                         srpcurrency[index] = profile.SRPCurrency;
                         // Stored values are scaled by 10000. For example, 199900 becomes 19.99.
-                        moneySpent[index] += profile.SRPValue / 10000.0;
-                        moneyTotal[index] += profile.PurchasePriceValue / 10000.0;
+                        totalSRP[index] += profile.SRPValue / 10000.0;
+                        totalPurchasePrice[index] += profile.PurchasePriceValue / 10000.0;
                     }
                     total++;
                 }
@@ -133,14 +133,14 @@ namespace Cyretix.DatabaseQuery
                     }
                     if (finances)
                     {
-                        queryColumnValues.Add(Profile.FormatMoney(srpcurrency[index], moneySpent[index]));
-                        queryColumnValues.Add(Profile.FormatMoney(srpcurrency[index], moneyTotal[index]));
+                        queryColumnValues.Add(Profile.FormatMoney(srpcurrency[index], totalSRP[index]));
+                        queryColumnValues.Add(Profile.FormatMoney(srpcurrency[index], totalPurchasePrice[index]));
                         // No "% Saved" is shown when the SRP total is zero, which avoids dividing
                         // by zero. A purchase price above SRP shows a negative saving.
-                        if (moneySpent[index] == 0)
+                        if (totalSRP[index] == 0)
                             queryColumnValues.Add("");
                         else
-                            queryColumnValues.Add(string.Format("{0:0.0%}", 1 - (moneyTotal[index] / moneySpent[index])));
+                            queryColumnValues.Add(string.Format("{0:0.0%}", 1 - (totalPurchasePrice[index] / totalSRP[index])));
                         queryResults.CultureIndex.Add(srpcurrency[index]);
                     }
                     linkValues.Add(profiles.AllPurchasePlaces[index]);

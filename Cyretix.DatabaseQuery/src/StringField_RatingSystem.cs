@@ -57,7 +57,7 @@ namespace Cyretix.DatabaseQuery {
             // RunParameters follow the order the parameters were added in the constructor:
             // locality first, then rating system.
             string locality = query.RunParameters[0];
-            string rating = query.RunParameters[1];
+            string ratingSystem = query.RunParameters[1];
 
             List<string> columnNames = new List<string>();
             columnNames.Add("Rating System");
@@ -68,8 +68,8 @@ namespace Cyretix.DatabaseQuery {
                 // "All Localities" and "All Rating Systems" act as wildcards; any other value must
                 // match the formatted text exactly.
                 if ( locality.Equals("All Localities") || profile.LocalityFormatted.Equals(locality) ) {
-                    if ( rating.Equals("All Rating Systems") ||
-                        profile.RatingSystemDescription.Equals(rating) ) {
+                    if ( ratingSystem.Equals("All Rating Systems") ||
+                        profile.RatingSystemDescription.Equals(ratingSystem) ) {
                         List<string> values = new List<string>();
                         values.Add(profile.RatingSystemDescription);
                         values.Add(profile.LocalityFormatted);

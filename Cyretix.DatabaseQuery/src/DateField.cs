@@ -55,13 +55,13 @@ namespace Cyretix.DatabaseQuery
 
             PredefinedQueries.Add(new PredefinedQuery(this.FieldName, "Count profiles by " + field + " year", "Get a count of profiles broken down by " + field + " year.", null, new RunQueryDelegate(BreakdownByYears)));
 
-            // A year of 0 is treated as "every year" by BreakdownByYear and ListMonthAndYear.
+            // A year of 0 is treated as "every year" by BreakdownByMonth and ListMonthAndYear.
             QueryParameter paramYear = new QueryParameter("Year: ", typeof(TextBox), "0", typeof(Int32), null, false);
 
             List<QueryParameter> paramYearCollection = new List<QueryParameter>();
             paramYearCollection.Add(paramYear);
 
-            PredefinedQueries.Add(new PredefinedQuery(this.FieldName, "Count profiles by " + field + " month", "Get a count of profiles broken down by " + field + " month.", paramYearCollection, new RunQueryDelegate(BreakdownByYear)));
+            PredefinedQueries.Add(new PredefinedQuery(this.FieldName, "Count profiles by " + field + " month", "Get a count of profiles broken down by " + field + " month.", paramYearCollection, new RunQueryDelegate(BreakdownByMonth)));
 
             QueryParameter paramMonthYear = new QueryParameter("Year: ", typeof(TextBox), "", typeof(Int32), null, false);
 
@@ -254,7 +254,7 @@ namespace Cyretix.DatabaseQuery
             fieldNames.Add("Count");
             fieldNames.Add("Percentage");
 
-            QueryResults results = new QueryResults(false, fieldNames, this.FindPredefinedQueryByRunQuery(new RunQueryDelegate(BreakdownByYear)), this.FindPredefinedQueryByRunQuery(new RunQueryDelegate(MissingDate)), 0);
+            QueryResults results = new QueryResults(false, fieldNames, this.FindPredefinedQueryByRunQuery(new RunQueryDelegate(BreakdownByMonth)), this.FindPredefinedQueryByRunQuery(new RunQueryDelegate(MissingDate)), 0);
 
             results.Sort = false;
 
@@ -373,7 +373,7 @@ namespace Cyretix.DatabaseQuery
         /// Counts profiles per month for one year, or for all years when the year is 0; int.Parse
         /// throws on a blank or non-numeric year.
         /// </summary>
-        public QueryResults BreakdownByYear(ref Profiles profiles, PredefinedQuery query)
+        public QueryResults BreakdownByMonth(ref Profiles profiles, PredefinedQuery query)
         {
             int year = int.Parse(query.RunParameters[0]);
 
@@ -535,7 +535,7 @@ namespace Cyretix.DatabaseQuery
 
             QueryResults results = new QueryResults(true, fieldNames, null, null, 0);
 
-            // Dates outside the window that BreakdownByYear counts are left out, as they are from
+            // Dates outside the window that BreakdownByMonth counts are left out, as they are from
             // its month rows.
             DateTime minDate = new DateTime(1996, 11, 1);
             DateTime maxDate = FieldName == "DVD Release Date" ? new DateTime(DateTime.Now.Year, 12, 31) : DateTime.Now;

@@ -151,11 +151,11 @@ namespace Cyretix.DatabaseQuery
             this.Font = font;
 
             // Color tabs
-            int r = DVDProfilerAPI.GetInterfaceColor(1);
-            int g = DVDProfilerAPI.GetInterfaceColor(2);
+            int colorTop = DVDProfilerAPI.GetInterfaceColor(1);
+            int colorBottom = DVDProfilerAPI.GetInterfaceColor(2);
 
-            gradientPanel1.ColorTop = ConvertToColor(r);
-            gradientPanel1.ColorBottom = ConvertToColor(g);
+            gradientPanel1.ColorTop = ConvertToColor(colorTop);
+            gradientPanel1.ColorBottom = ConvertToColor(colorBottom);
 
             gradientTabControl1.BackgroundGradientTop = ConvertToColor(
                 DVDProfilerAPI.GetInterfaceColor(2));

@@ -239,9 +239,9 @@ namespace Cyretix.DatabaseQuery
         /// </summary>
         public QueryResults BreakdownByValue(ref Profiles profiles, PredefinedQuery query)
         {
-            bool matchAlternate = false;
+            bool firstOnly = false;
             if (query.RunParameters != null && query.RunParameters.Count > 0)
-                matchAlternate = bool.Parse(query.RunParameters[0]);
+                firstOnly = bool.Parse(query.RunParameters[0]);
 
             List<string> fieldheaders = new List<string>();
             fieldheaders.Add(FieldName);
@@ -264,7 +264,7 @@ namespace Cyretix.DatabaseQuery
                 try
                 {
                     int loops;
-                    if (matchAlternate && values.Count > 0)
+                    if (firstOnly && values.Count > 0)
                         loops = 1;
                     else
                         loops = values.Count;
@@ -304,7 +304,7 @@ namespace Cyretix.DatabaseQuery
                 linkParameters.Add("<UseAlternate>");
                 linkParameters.Add(string.Empty);
                 if (query.RunParameters != null && query.RunParameters.Count > 0)
-                    linkParameters.Add(matchAlternate.ToString());
+                    linkParameters.Add(firstOnly.ToString());
                 queryResults.FieldValues.Add(fieldValues);
                 queryResults.LinkParameters.Add(linkParameters);
             }
@@ -327,7 +327,7 @@ namespace Cyretix.DatabaseQuery
                     linkParameters.Add("Contains");
                     linkParameters.Add(DataCollection.GetValue(i));
                     if (query.RunParameters != null && query.RunParameters.Count > 0)
-                        linkParameters.Add(matchAlternate.ToString());
+                        linkParameters.Add(firstOnly.ToString());
 
                     queryResults.FieldValues.Add(fieldValues);
                     queryResults.LinkParameters.Add(linkParameters);

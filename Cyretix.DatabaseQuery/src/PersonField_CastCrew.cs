@@ -409,12 +409,12 @@ namespace Cyretix.DatabaseQuery
       String creditType = String.Empty;
       Boolean ignoreVoice;
       Boolean ignoreUncredited;
-      Boolean ignoreSingleProfile;
+      Boolean countOncePerProfile;
 
       if (this.TabType == Tabs.Crew)
       {
         creditType = query.RunParameters[1];
-        ignoreSingleProfile = Boolean.Parse(query.RunParameters[2]);
+        countOncePerProfile = Boolean.Parse(query.RunParameters[2]);
         ignoreVoice = false;
         ignoreUncredited = false;
       }
@@ -422,7 +422,7 @@ namespace Cyretix.DatabaseQuery
       {
         ignoreVoice = Boolean.Parse(query.RunParameters[1]);
         ignoreUncredited = Boolean.Parse(query.RunParameters[2]);
-        ignoreSingleProfile = Boolean.Parse(query.RunParameters[3]);
+        countOncePerProfile = Boolean.Parse(query.RunParameters[3]);
       }
 
       // The list is pre-filled with x nulls and always stays at length x. Each insert is paired
@@ -474,7 +474,7 @@ namespace Cyretix.DatabaseQuery
                   // With "Count once per profile", a profile adds at most 1 no matter how many
                   // credits it holds. For example, a person with 3 credits in one film and 1 in
                   // another scores 4 without the option and 2 with it.
-                  if (ignoreSingleProfile)
+                  if (countOncePerProfile)
                     break;
                 }
               }
@@ -488,7 +488,7 @@ namespace Cyretix.DatabaseQuery
                 {
                   numberProfiles++;
 
-                  if (ignoreSingleProfile)
+                  if (countOncePerProfile)
                     break;
                 }
               }
@@ -1142,13 +1142,13 @@ namespace Cyretix.DatabaseQuery
               // passes.
               if (Regex.IsMatch(firstname, @"[^\w-'""][^$]"))
               {
-                foreach (String suffix in titles)
+                foreach (String title in titles)
                 {
                   // Each list entry is placed into the pattern as regex syntax, unescaped, and is
                   // matched ignoring case. On a match, the entry and the separators around it are
                   // dropped, and the text before and after is joined.
                   Match match = Regex.Match(firstname, @"(\w*)(?:\W*"
-                    + suffix + @"(?:\W+|$))(.*)", RegexOptions.IgnoreCase);
+                    + title + @"(?:\W+|$))(.*)", RegexOptions.IgnoreCase);
                   if (match.Success)
                   {
                     firstname = match.Groups[1].ToString() + match.Groups[2].ToString();

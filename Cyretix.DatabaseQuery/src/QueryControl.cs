@@ -554,7 +554,7 @@ namespace Cyretix.DatabaseQuery
 			dataGridView1.Columns.Clear();
 			dataGridView1.Rows.Clear();
 			dataGridView1.Visible = false;
-			List<int> coloredCols = new List<int>();
+			List<int> shownColumns = new List<int>();
 			if (results == null || (!results.HasProfiles && results.FieldValues.Count == 0))
 			{
 				lblResults.Text = "No data selected.";
@@ -621,7 +621,7 @@ namespace Cyretix.DatabaseQuery
 									// added again. Its index in the query's field list is
 									// remembered so the matching value is skipped in each row
 									// below.
-									coloredCols.Add(counter);
+									shownColumns.Add(counter);
 									break;
 								}
 							}
@@ -703,7 +703,7 @@ namespace Cyretix.DatabaseQuery
 							}
 							for (int i = 0; i < fieldValueList.Count; i++)
 							{
-								if (!coloredCols.Contains(i))
+								if (!shownColumns.Contains(i))
 								{
 									if (i == results.LinkVisibleColumnIndex && results.LinkPredefinedQuery != null)
 									{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Cyretix.DatabaseQuery.Properties;
+using Valsafen.DVDProfilerPlugin;
 
 namespace Cyretix.DatabaseQuery
 {
@@ -99,8 +100,8 @@ namespace Cyretix.DatabaseQuery
 
 					foreach (DiscEvent discEvent in profile.DiscEvents)
 					{
-						// Event type 2 is the watched event; other disc events are not counted.
-						if (discEvent.EventType == 2) //only look for actual watched events
+						// Other disc events are not counted.
+						if (discEvent.EventType == (int)DiscEventType.Watched) //only look for actual watched events
 						{
 							if (userName == "All" || (userName == (discEvent.FirstName + " " + discEvent.LastName).Trim()))
 							{
@@ -142,7 +143,7 @@ namespace Cyretix.DatabaseQuery
 
 					foreach (DiscEvent discEvent in profile.DiscEvents)
 					{
-						if (discEvent.EventType == 2) //only look for actual watched events
+						if (discEvent.EventType == (int)DiscEventType.Watched) //only look for actual watched events
 						{
 							if (userName == "All" || (userName == (discEvent.FirstName + " " + discEvent.LastName).Trim()))
 							{
@@ -194,7 +195,7 @@ namespace Cyretix.DatabaseQuery
 						int count = 0;
 						foreach (DiscEvent discEvent in profile.DiscEvents)
 						{
-							if (discEvent.EventType == 2 && (userName == "All" || (userName == (discEvent.FirstName + " " + discEvent.LastName).Trim())))
+							if (discEvent.EventType == (int)DiscEventType.Watched && (userName == "All" || (userName == (discEvent.FirstName + " " + discEvent.LastName).Trim())))
 							{
 								count++;
 							}

@@ -162,9 +162,9 @@ namespace Cyretix.DatabaseQuery
                 QueryControl.FieldValues.Remove(eField);
                 QueryControl.FieldValues.Add(new EnumerableField_CollectionType());
             }
-            // Index 12 is the thirteenth page, "Other". The lookup finds nothing on the first load
-            // because DesignTabPages has not created the query controls yet.
-            const int nCollectionIndex = 12; // Tabs.Other
+            // The lookup finds nothing on the first load because DesignTabPages has not created
+            // the query controls yet.
+            const int nCollectionIndex = (int)Tabs.Other;
             Control[] controls = tabControl1.TabPages[nCollectionIndex].Controls.Find("QueryControl" + nCollectionIndex, false);
             if (controls.Length > 0)
             {

@@ -781,7 +781,7 @@ namespace Cyretix.DVDProfilerControls
 						// Only top and bottom tabs get a width that fits their own text; side tabs
 						// share the widest width so they form one even column.
 						TabPages[i].TabRect = new Rectangle(0, 0, 
-							(int)TabPages[i].TextSize.Width + TAB_MARGIN, maxTabSize.Height);
+							TabPages[i].TextSize.Width + TAB_MARGIN, maxTabSize.Height);
 					}
 					else
 					{

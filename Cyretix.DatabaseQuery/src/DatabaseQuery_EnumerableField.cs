@@ -94,7 +94,7 @@ namespace Cyretix.DatabaseQuery
 			List<string> profileRecord = new List<string>();
 				
 			// Each record holds the value first, then the price for currency fields.
-			profileRecord.Add(value1.ToString());
+			profileRecord.Add(value1);
 
 			//special handling for price columns
 			if(this.FieldName.Contains("Currency"))

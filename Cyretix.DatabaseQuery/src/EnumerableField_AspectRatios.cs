@@ -178,7 +178,7 @@ namespace Cyretix.DatabaseQuery
     {
       results.Profiles.Add(profile);
       List<string> data = new List<string>();
-      data.Add(value1.ToString());
+      data.Add(value1);
       results.FieldValues.Add(data);
     }
   }

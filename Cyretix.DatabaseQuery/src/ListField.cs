@@ -202,7 +202,7 @@ namespace Cyretix.DatabaseQuery
         {
             results.Profiles.Add(profile);
             List<string> fieldValues = new List<string>();
-            fieldValues.Add(value1.ToString());
+            fieldValues.Add(value1);
             results.FieldValues.Add(fieldValues);
         }
         #endregion

@@ -463,8 +463,8 @@ namespace Cyretix.DatabaseQuery
               {
                 Boolean skipCredit = false;
 
-                if ((ignoreVoice && (Boolean)personprofile.Voice[creditnr])
-                  || (ignoreUncredited && (Boolean)personprofile.Uncredited[creditnr]))
+                if ((ignoreVoice && personprofile.Voice[creditnr])
+                  || (ignoreUncredited && personprofile.Uncredited[creditnr]))
                   skipCredit = true;
                 
                 if (!skipCredit)
@@ -599,8 +599,8 @@ namespace Cyretix.DatabaseQuery
               {
                 for (int partnr = 0; partnr < personprofile.Part.Count; partnr++)
                 {
-                  Boolean uncredited = (Boolean)personprofile.Uncredited[partnr];
-                  Boolean voice = (Boolean)personprofile.Voice[partnr];
+                  Boolean uncredited = personprofile.Uncredited[partnr];
+                  Boolean voice = personprofile.Voice[partnr];
                   String creditreason = String.Empty;
 
                   // The extra text appended to each part is built from its uncredited and voice

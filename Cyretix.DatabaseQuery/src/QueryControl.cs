@@ -1817,7 +1817,7 @@ namespace Cyretix.DatabaseQuery
                     }
                     else
                     {
-                        e.Graphics.FillRectangle((Brush)backColorBrush, e.CellBounds);
+                        e.Graphics.FillRectangle(backColorBrush, e.CellBounds);
                     }
 
                     if (dataGridView1.Columns[e.ColumnIndex].DisplayIndex == FirstVisibleColumn())
@@ -1930,11 +1930,11 @@ namespace Cyretix.DatabaseQuery
                     {
                         using (Font underlineFont = new Font(e.CellStyle.Font.FontFamily, e.CellStyle.Font.Size, e.CellStyle.Font.Style | FontStyle.Underline))
                         {
-                            TextRenderer.DrawText((IDeviceContext)e.Graphics, namePart, underlineFont, nameLocation, underlineColor, TextFormatFlags.NoPrefix | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
+                            TextRenderer.DrawText(e.Graphics, namePart, underlineFont, nameLocation, underlineColor, TextFormatFlags.NoPrefix | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
                         }
                     }
                 }
-                TextRenderer.DrawText((IDeviceContext)e.Graphics, namePart, e.CellStyle.Font, nameLocation, nameColor, TextFormatFlags.NoPrefix | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
+                TextRenderer.DrawText(e.Graphics, namePart, e.CellStyle.Font, nameLocation, nameColor, TextFormatFlags.NoPrefix | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
             }
         }
 
@@ -2269,7 +2269,7 @@ namespace Cyretix.DatabaseQuery
                 }
                 else if (fieldName.Equals("Media Type"))
                 {
-                    TextRenderer.DrawText((IDeviceContext)e.Graphics, "Media Type:", this.Font, new Point(imageWidth + 3, curPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                    TextRenderer.DrawText(e.Graphics, "Media Type:", this.Font, new Point(imageWidth + 3, curPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
                     Size nameSize = DVDProfilerForm.StringSize(e.Graphics, "Media Type:", this.Font);
                     Size spaceSize = DVDProfilerForm.StringSize(e.Graphics, "x x", this.Font);
                     // The width of one space is found as the width of "x x" minus the width of
@@ -2277,25 +2277,25 @@ namespace Cyretix.DatabaseQuery
                     int spaceWidth = spaceSize.Width - DVDProfilerForm.StringSize(e.Graphics, "xx", this.Font).Width;
                     if (curToolTipProfile.MediaTypeBluRay)
                     {
-                        TextRenderer.DrawText((IDeviceContext)e.Graphics, "Blu-ray", this.Font, new Point(imageWidth + 3 + nameSize.Width + spaceWidth, curPos), Color.Blue, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                        TextRenderer.DrawText(e.Graphics, "Blu-ray", this.Font, new Point(imageWidth + 3 + nameSize.Width + spaceWidth, curPos), Color.Blue, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
                         if (curToolTipProfile.MediaTypeDVD)
                         {
                             Size blurayWidth = DVDProfilerForm.StringSize(e.Graphics, "Blu-ray", this.Font);
-                            TextRenderer.DrawText((IDeviceContext)e.Graphics, ", DVD", this.Font, new Point(imageWidth + 3 + nameSize.Width + spaceWidth + blurayWidth.Width, curPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                            TextRenderer.DrawText(e.Graphics, ", DVD", this.Font, new Point(imageWidth + 3 + nameSize.Width + spaceWidth + blurayWidth.Width, curPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
                         }
                     }
                     else if (curToolTipProfile.MediaTypeHDDVD)
                     {
-                        TextRenderer.DrawText((IDeviceContext)e.Graphics, "HD DVD", this.Font, new Point(imageWidth + 3 + nameSize.Width + spaceWidth, curPos), Color.Red, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                        TextRenderer.DrawText(e.Graphics, "HD DVD", this.Font, new Point(imageWidth + 3 + nameSize.Width + spaceWidth, curPos), Color.Red, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
                         if (curToolTipProfile.MediaTypeDVD)
                         {
                             Size blurayWidth = DVDProfilerForm.StringSize(e.Graphics, "HD DVD", this.Font);
-                            TextRenderer.DrawText((IDeviceContext)e.Graphics, ", DVD", this.Font, new Point(imageWidth + 3 + nameSize.Width + spaceWidth + blurayWidth.Width, curPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                            TextRenderer.DrawText(e.Graphics, ", DVD", this.Font, new Point(imageWidth + 3 + nameSize.Width + spaceWidth + blurayWidth.Width, curPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
                         }
                     }
                     else
                     {
-                        TextRenderer.DrawText((IDeviceContext)e.Graphics, curToolTipProfile.MediaTypeFormatted, this.Font, new Point(imageWidth + 3 + nameSize.Width + spaceWidth, curPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                        TextRenderer.DrawText(e.Graphics, curToolTipProfile.MediaTypeFormatted, this.Font, new Point(imageWidth + 3 + nameSize.Width + spaceWidth, curPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
                     }
                 }
                 else if (fieldName.Equals("Parent Profile"))
@@ -2309,7 +2309,7 @@ namespace Cyretix.DatabaseQuery
                     curPos += TextRenderer.MeasureText(fieldName, this.Font).Height + 3;
                     while (prof != null)
                     {
-                        TextRenderer.DrawText((IDeviceContext)e.Graphics, "     " + prof.Title, this.Font, new Point(imageWidth + 3, curPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                        TextRenderer.DrawText(e.Graphics, "     " + prof.Title, this.Font, new Point(imageWidth + 3, curPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
                         curPos += TextRenderer.MeasureText(fieldName, this.Font).Height + 3;
                         prof = profiles.FindProfile(prof.ParentProfile);
                         wcCount++;
@@ -2320,11 +2320,11 @@ namespace Cyretix.DatabaseQuery
                     }
                     else if (wcCount == 1)
                     {
-                        TextRenderer.DrawText((IDeviceContext)e.Graphics, "Parent Profile:", this.Font, new Point(imageWidth + 3, initCurPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                        TextRenderer.DrawText(e.Graphics, "Parent Profile:", this.Font, new Point(imageWidth + 3, initCurPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
                     }
                     else
                     {
-                        TextRenderer.DrawText((IDeviceContext)e.Graphics, "Parent Profiles:", this.Font, new Point(imageWidth + 3, initCurPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                        TextRenderer.DrawText(e.Graphics, "Parent Profiles:", this.Font, new Point(imageWidth + 3, initCurPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
                     }
                 }
                 else
@@ -2332,7 +2332,7 @@ namespace Cyretix.DatabaseQuery
                     string value = curToolTipProfile.GetField(fieldName);
                     if (!String.IsNullOrEmpty(value))
                     {
-                        TextRenderer.DrawText((IDeviceContext)e.Graphics, fieldName + ": " + value, this.Font, new Point(imageWidth + 3, curPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+                        TextRenderer.DrawText(e.Graphics, fieldName + ": " + value, this.Font, new Point(imageWidth + 3, curPos), Color.Black, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
                     }
                     else
                     {

@@ -350,7 +350,7 @@ namespace Cyretix.DatabaseQuery
             // Page 0 has no query control, so Find returns nothing there and it is skipped.
             foreach (int i in Enum.GetValues(typeof(Tabs)))
             {
-                Control[] controls = tabControl1.TabPages[(int)i].Controls.Find("QueryControl" + i, false);
+                Control[] controls = tabControl1.TabPages[i].Controls.Find("QueryControl" + i, false);
                 if (controls.Length > 0)
                     ((QueryControl)controls[0]).SetupColors();
             }

@@ -41,30 +41,26 @@ namespace Cyretix.DatabaseQuery
         public FieldOperator FindOperatorBySymbol(String symbol)
         {
             // Find returns null when no operator matches, so callers must handle a missing symbol.
-            FieldOperator field = Operators.Find(fo => fo.Symbol == symbol);
-            return field;
+            return Operators.Find(fo => fo.Symbol == symbol);
         }
 
         public FieldOperator FindOperatorByDescription(String description)
         {
             // Matches on the verbose text, which is what custom query parameters store as the
             // chosen operator.
-            FieldOperator field = Operators.Find(fo => fo.Verbose == description);
-            return field;
+            return Operators.Find(fo => fo.Verbose == description);
         }
 
         public PredefinedQuery FindPredefinedQueryByQueryName(String queryName)
         {
-            PredefinedQuery query = PredefinedQueries.Find(pq => pq.QueryName == queryName);
-            return query;
+            return PredefinedQueries.Find(pq => pq.QueryName == queryName);
         }
 
         public PredefinedQuery FindPredefinedQueryByRunQuery(RunQueryDelegate runQuery)
         {
             // Compares delegates by equality, so a freshly built delegate to the same method on
             // the same instance still finds the query.
-            PredefinedQuery query = PredefinedQueries.Find(pq => pq.RunQuery == runQuery);
-            return query;
+            return PredefinedQueries.Find(pq => pq.RunQuery == runQuery);
         }
 
         protected Field() { }

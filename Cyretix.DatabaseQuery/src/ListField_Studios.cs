@@ -154,8 +154,6 @@ namespace Cyretix.DatabaseQuery
 		/// <returns>List of all studios available</returns>
 		protected override List<int> GetValues(Profile profile)
 		{
-			Profiles owner = profile.Parent;
-
 			List<int> returnvalue = new List<int>();
 			if (!String.IsNullOrEmpty(profile.Studio1))
 				returnvalue.Add(Profiles.AllStudios.IndexOf(profile.Studio1));

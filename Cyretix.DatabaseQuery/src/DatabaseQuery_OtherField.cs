@@ -187,23 +187,18 @@ namespace Cyretix.DatabaseQuery
 				if (Settings.Default.TreatWishlistAsOwned || (profile.CollectionTypeDescription != "Ordered" && profile.CollectionTypeDescription != "Wishlist"))
 				{
 					total++;
-					System.Collections.ArrayList allDates = profile.DiscEvents.AllWatchedDates();
-					System.Collections.ArrayList allUsers = profile.DiscEvents.AllWatchedUsers();
-					if (allDates != null && allUsers != null)
+					// This counts only the watched events of the named viewer, as WatchedMovies does.
+					int count = 0;
+					foreach (DiscEvent discEvent in profile.DiscEvents)
 					{
-						// This counts only the watched events of the named viewer, as WatchedMovies does.
-						int count = 0;
-						foreach (DiscEvent discEvent in profile.DiscEvents)
+						if (discEvent.EventType == (int)DiscEventType.Watched && (userName == "All" || (userName == (discEvent.FirstName + " " + discEvent.LastName).Trim())))
 						{
-							if (discEvent.EventType == (int)DiscEventType.Watched && (userName == "All" || (userName == (discEvent.FirstName + " " + discEvent.LastName).Trim())))
-							{
-								count++;
-							}
+							count++;
 						}
-						if (count >= minCountParameter)
-						{
-							watched++;
-						}
+					}
+					if (count >= minCountParameter)
+					{
+						watched++;
 					}
 				}
 			}

@@ -215,6 +215,12 @@ namespace Cyretix.DVDProfilerControls
         /// <param name="e">Arguments for the event</param>
         private void OnRemoveTabPage(object sender, EventArgs e)
         {
+            // with no page selected there is nothing to remove
+            if (this.Control.SelectedTab == null)
+            {
+                return;
+            }
+
             // find the component designer host
             IDesignerHost host = (IDesignerHost)this.GetService(typeof(IDesignerHost));
 

@@ -35,7 +35,11 @@ namespace Cyretix.DatabaseQuery.Tests
             using (var surface = new DesignSurface(typeof(Form)))
             {
                 var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
-                var tabs = AddTabControl(host, "Add TabPage", "Add DVD Profiler Tabs");
+                // With no page there is nothing to remove
+                var tabs = AddTabControl(host, "Remove TabPage");
+                Assert.Empty(tabs.TabPages);
+
+                Invoke(host, tabs, "Add TabPage", "Add DVD Profiler Tabs");
                 Assert.Equal(12, tabs.TabPages.Count);
                 Assert.Equal(new[] { "TabPage 1", "General Information" }, Captions(tabs).Take(2));
                 Assert.Equal("Personal Information", tabs.TabPages[11].Text);

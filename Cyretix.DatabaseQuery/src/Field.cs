@@ -63,6 +63,24 @@ namespace Cyretix.DatabaseQuery
             return PredefinedQueries.Find(pq => pq.RunQuery == runQuery);
         }
 
+        /// <summary>
+        /// Tells whether the search text parses as a regular expression. When it does not, says so
+        /// as the other parameter checks do, and the query returns no data.
+        /// </summary>
+        protected static bool IsValidPattern(String pattern)
+        {
+            try
+            {
+                new System.Text.RegularExpressions.Regex(pattern);
+                return true;
+            }
+            catch (ArgumentException)
+            {
+                System.Windows.Forms.MessageBox.Show(pattern + " is not a valid regular expression. You must enter a valid regular expression to run this query", "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                return false;
+            }
+        }
+
         protected Field() { }
     }
 }

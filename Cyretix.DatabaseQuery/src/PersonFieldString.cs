@@ -101,6 +101,10 @@ namespace Cyretix.DatabaseQuery
             {
                 ignoreCase = true;
             }
+            if (op.Symbol == "Regex" && !IsValidPattern(value))
+            {
+                return null;
+            }
 
             // List of columns to display in output
             List<string> columns = new List<string>();
@@ -225,9 +229,8 @@ namespace Cyretix.DatabaseQuery
                             case "Regex":
                                 if (ignoreCase)
                                 {
-                                    // The search text is used as a pattern. An invalid pattern
-                                    // makes Regex.IsMatch throw ArgumentException out of this
-                                    // method.
+                                    // The search text is used as a pattern, checked to parse
+                                    // before the search.
                                     found = Regex.IsMatch(data, value, RegexOptions.IgnoreCase);
                                 }
                                 else

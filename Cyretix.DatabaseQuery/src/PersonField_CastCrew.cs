@@ -269,6 +269,8 @@ namespace Cyretix.DatabaseQuery
         ignoreCase = Boolean.Parse(query.RunParameters[3]);
       else
         ignoreCase = true;
+      if (op.Symbol == "Regex" && !IsValidPattern(searchvalue))
+        return null;
 
       List<String> queryHeaders = new List<String>();
       queryHeaders.Add("Name");
@@ -332,8 +334,8 @@ namespace Cyretix.DatabaseQuery
             case "Regex":
               if (ignoreCase)
               {
-                // The search text is used as a .NET regular expression pattern. An invalid pattern
-                // makes Regex.IsMatch throw ArgumentException.
+                // The search text is used as a .NET regular expression pattern, checked to parse
+                // before the search.
                 if (Regex.IsMatch(fieldvalue, searchvalue, RegexOptions.IgnoreCase))
                   AddData(results, person);
               }

@@ -45,10 +45,12 @@ namespace Cyretix.DatabaseQuery
         public QueryResults CustomQuery(ref Profiles profiles, PredefinedQuery query)
         {
             // Parameters are positional: operator description, search text, ignore-case flag; a
-            // description that matches no operator gives null and the switch below throws.
+            // description that matches no operator gives null and the operator test below throws.
             FieldOperator fieldOperator = FindOperatorByDescription(query.RunParameters[0]);
             String searchValue = query.RunParameters[1];
             Boolean ignoreCase = Boolean.Parse(query.RunParameters[2]);
+            if (fieldOperator.Symbol == "Regex" && !IsValidPattern(searchValue))
+                return null;
 
             QueryResults results;
             // Long free-text fields get no value column, only the profile list.
@@ -107,8 +109,7 @@ namespace Cyretix.DatabaseQuery
                         break;
 
 
-                    // The search text is used as a pattern, so an invalid pattern throws from
-                    // Regex.IsMatch.
+                    // The search text is used as a pattern, checked to parse before the loop.
                     case "Regex":
                         if (GetValue(profile) == null)
                             continue;

@@ -77,6 +77,10 @@ namespace Cyretix.DatabaseQuery
 			string stringToFind = query.RunParameters[1];
 			bool ignoreCase = bool.Parse(query.RunParameters[2]);
 			string side = query.RunParameters[3];
+			if (modifier.Symbol == "Regex" && !IsValidPattern(stringToFind))
+			{
+				return null;
+			}
 
 			List<string> headers = new List<string>();
 			headers.Add(this.FieldName);
@@ -180,8 +184,7 @@ namespace Cyretix.DatabaseQuery
 						{
 							foreach (string value in sideAValues)
 							{
-								// An invalid pattern throws ArgumentException from Regex.IsMatch
-								// and ends the whole query.
+								// The pattern was checked to parse before the search.
 								if (!string.IsNullOrEmpty(value) && (Regex.IsMatch(value, stringToFind, RegexOptions.IgnoreCase)))	//IgnoreCase = true
 								{
 									List<string> row = new List<string>();

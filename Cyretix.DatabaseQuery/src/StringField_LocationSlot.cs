@@ -67,6 +67,8 @@ namespace Cyretix.DatabaseQuery
             string locationlogic = query.RunParameters[4];
             string opSlot = query.RunParameters[5];
             string slotText = query.RunParameters[6];
+            if ((opLocation == "Regex" && !IsValidPattern(locationText)) || (opSlot == "Regex" && !IsValidPattern(slotText)))
+                return null;
 
             List<string> queryColumnNames = new List<string>();
             queryColumnNames.Add("Location");
@@ -131,7 +133,7 @@ namespace Cyretix.DatabaseQuery
                         if (ignoreCase)
                         {
                             // Regex.Match searches anywhere in the value unless the pattern has
-                            // anchors. An invalid pattern throws ArgumentException; a null
+                            // anchors. The query checks the pattern to parse first; a null
                             // value is matched as empty text.
                             Match containsMatch = Regex.Match(profileValue ?? string.Empty, searchValue, RegexOptions.IgnoreCase);
                             if (containsMatch.Success)

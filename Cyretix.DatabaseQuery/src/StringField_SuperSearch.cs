@@ -77,6 +77,8 @@ namespace Cyretix.DatabaseQuery
             FieldOperator oOperator = FindOperatorByDescription(query.RunParameters[0]);
             string superSearchString = query.RunParameters[1];
             bool ignoreCase = bool.Parse(query.RunParameters[2]);
+            if (oOperator.Symbol == "Regex" && !IsValidPattern(superSearchString))
+                return null;
 
             List<string> oReturnFields = new List<string>();
             oReturnFields.Add("Fields found");
@@ -133,8 +135,8 @@ namespace Cyretix.DatabaseQuery
                                 break;
                             if (ignoreCase)
                             {
-                                // The user text is the pattern itself. A pattern that does not
-                                // parse makes Regex.IsMatch throw ArgumentException.
+                                // The user text is the pattern itself, checked to parse before
+                                // the search.
                                 if (Regex.IsMatch(fieldValues[i], superSearchString, RegexOptions.IgnoreCase))
                                 {
                                     fieldFound = true;

@@ -68,6 +68,33 @@ namespace Cyretix.DatabaseQuery.Tests
             }
         }
 
+        [Theory]
+        [InlineData(Tabs.GeneralInformation, "Title", "<custom query>", 0, "Regular Expression", 1)]
+        [InlineData(Tabs.Other, "Super Search", "Super Search", 0, "Regular Expression", 1)]
+        [InlineData(Tabs.Cast, "Name", "<custom query>", 1, "Regular Expression", 2)]
+        [InlineData(Tabs.Cast, "Role", "<custom query>", 0, "Regular Expression", 1)]
+        [InlineData(Tabs.Discs, "Disc Labels", "<custom query>", 0, "Regular Expression", 1)]
+        [InlineData(Tabs.PersonalInformation, "Location & Slot", "<custom query>", 2, "Regex", 3)]
+        public void APatternThatDoesNotParseIsReportedAndShowsNoData(Tabs tab, string field, string query, int op, string regex, int text)
+        {
+            using (var session = new PluginSession(TestCollection.Sample()))
+            {
+                session.Begin(true);
+                QueryControl queryControl = session.Tab(tab, field, query);
+                Param<ComboBox>(queryControl, op).SelectedItem = regex;
+                Param<TextBox>(queryControl, text).Text = ".";
+                Run(queryControl);
+
+                // The earlier run's rows are not shown for the pattern that does not parse
+                Param<TextBox>(queryControl, text).Text = "harbor(";
+                Func<bool> told = PluginSession.AnswerMessageBox("OK");
+                Run(queryControl);
+
+                Assert.True(told());
+                Assert.Equal("No data selected.", PluginSession.Field<Label>(queryControl, "lblResults").Text);
+            }
+        }
+
         [Fact]
         public void ClickingABreakdownLinkRunsTheLinkedQuery()
         {
